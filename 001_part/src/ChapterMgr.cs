@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ChapterMgr : MonoBehaviour
+{
+		/// <summary>
+		/// Inspector-held object references.
+		/// </summary>
+		public Object[] objs;
+
+}

@@ -1,0 +1,48 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class DoRotate : MonoBehaviour {
+
+    public float Time = 1;
+    
+
+    public bool IsLoop;
+
+    public bool yoyoLoop;
+
+    Transform ThisTF;
+    Vector3 InitV3;
+    public Vector3 RotateV3;
+
+	void Awake () 
+    {
+        ThisTF = transform;
+
+        InitV3 = ThisTF.localEulerAngles;
+	}
+    
+
+    void OnEnable()
+    {
+        if (IsLoop)
+        {
+            ThisTF.DOLocalRotate(RotateV3, Time, RotateMode.FastBeyond360).SetEase( Ease.Linear).SetLoops(-1);
+        }
+        else
+        {
+            ThisTF.DOLocalRotate(RotateV3, Time, RotateMode.FastBeyond360).SetEase(Ease.Linear);
+        }
+        if (yoyoLoop)
+        {
+            ThisTF.DOLocalRotate(RotateV3, Time, RotateMode.FastBeyond360).SetLoops(-1, LoopType.Yoyo);
+        }
+      
+    }
+
+    void OnDisable()
+    {
+        ThisTF.DOKill();
+
+        ThisTF.localEulerAngles = InitV3;
+    }
+}

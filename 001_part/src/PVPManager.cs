@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no state or behaviour of its own.
+/// </summary>
+public class PVPManager : MonoBehaviour {
+
+	public PVPManager()
+	{
+	}
+}

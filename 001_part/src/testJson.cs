@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour.
+/// </summary>
+public class testJson : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+}
