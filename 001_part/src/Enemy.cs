@@ -674,9 +674,9 @@ public class Enemy : MonoBehaviour
             }
                     
         }
-		// Any non-Idle player click state pauses the AI for this frame. A dead enemy keeps
+		// Any player click state other than none pauses the AI for this frame. A dead enemy keeps
 		// updating.
-		if (PlayerManager.playmanager.curPlay.playclick !=Player.StateEnum.Idle&&_StateEnum != StateEnum.Dead)
+		if (PlayerManager.playmanager.curPlay.playclick !=clickEnum.none&&_StateEnum != StateEnum.Dead)
         {
             return;
         }

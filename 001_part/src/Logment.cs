@@ -71,3 +71,36 @@ public class PageLog
     public string GoalPage;
     public string remark;
 }
+
+/// <summary>
+/// The game's analytics: each record is sent as JSON to the analytics service.
+/// </summary>
+public class Logment : MonoBehaviour
+{
+    public static Logment self;
+
+    void Awake()
+    {
+        self = this;
+    }
+
+    public void setPageGoto(PageLog log)
+    {
+        Analytics.Send("PageLog", JsonMapper.ToJson(log));
+    }
+
+    public void setCharge(ChargeLog log)
+    {
+        Analytics.Send("ChargeLog", JsonMapper.ToJson(log));
+    }
+
+    public void setConsumeLog(ConsumeLog log)
+    {
+        Analytics.Send("ConsumeLog", JsonMapper.ToJson(log));
+    }
+
+    public void setDeathLog(DeathLog log)
+    {
+        Analytics.Send("DeathLog", JsonMapper.ToJson(log));
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Named in a using directive; it holds nothing.
+/// </summary>
+namespace AttributeTool
+{
+}

@@ -1,0 +1,5 @@
+public struct CardData
+{
+    public NameValue key;
+    public int value;
+}

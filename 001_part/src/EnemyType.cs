@@ -1,0 +1,9 @@
+public enum EnemyType
+{
+    normal,
+    Boss,
+    miniBoss,
+    BattlePlayer,
+    Paotai,
+    Box
+}

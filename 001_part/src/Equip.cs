@@ -1,0 +1,6 @@
+public enum Equip
+{
+    hat,
+    clothes,
+    shoes
+}

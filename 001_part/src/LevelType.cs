@@ -1,0 +1,7 @@
+public enum LevelType
+{
+    Newerguide,
+    SaveGuarder,
+    KillAll,
+    KillBoss
+}

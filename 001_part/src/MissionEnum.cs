@@ -1,0 +1,5 @@
+public enum MissionEnum
+{
+    KillAll,
+    KillBoss
+}

@@ -1,0 +1,10 @@
+public enum direction
+{
+    none,
+    up,
+    down,
+    left,
+    right,
+    forward,
+    back
+}

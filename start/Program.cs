@@ -1,0 +1,72 @@
+// The game's start: builds the scenes the code loads, loads the first one and runs frames,
+// driven by typed commands on standard input (see the README).
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        SceneBuilders.Register();
+        Engine.LoadLevelNow(SceneBuilders.First);
+        Engine.Run(2);
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            if (line == "quit") break;
+            Console.WriteLine("> " + line);
+            try { Execute(line); }
+            catch (Exception e) { Console.WriteLine("Exception: " + (e.InnerException ?? e).Message); }
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// Runs one typed command: "wait S" runs S seconds of game time, "show" prints the screen,
+    /// "Type.Method args" calls that public method on the active object of that type, as a tap
+    /// on the button wired to it, and runs a frame after it.
+    /// </summary>
+    public static void Execute(string line)
+    {
+        string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words[0] == "wait") { Engine.RunSeconds(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); return; }
+        if (words[0] == "show") { Console.Write(Show()); return; }
+        string[] target = words[0].Split('.');
+        if (target.Length != 2) throw new ArgumentException("unknown command: " + line);
+        Type type = typeof(Program).Assembly.GetType(target[0]) ?? throw new ArgumentException("no type " + target[0]);
+        UnityEngine.Object obj = UnityEngine.Object.FindObjectOfType(type) ?? throw new ArgumentException("no active " + target[0]);
+        string[] values = words.Skip(1).ToArray();
+        MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
+            .FirstOrDefault(m => m.Name == target[1] && m.GetParameters().Length == values.Length)
+            ?? throw new ArgumentException("no method " + words[0] + " with " + values.Length + " arguments");
+        object[] arguments = method.GetParameters()
+            .Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, values[i]) : Convert.ChangeType(values[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture))
+            .ToArray();
+        method.Invoke(obj, arguments);
+        Engine.Step();
+    }
+
+    /// <summary>The screen: each active object under a Canvas, indented, with its text.</summary>
+    public static string Show()
+    {
+        var text = new System.Text.StringBuilder();
+        text.AppendLine("[" + Application.loadedLevelName + "]");
+        foreach (GameObject root in Engine.Roots().Where(g => g.activeInHierarchy && g.GetComponent<Canvas>() != null))
+            Show(root.transform, 0, text);
+        return text.ToString();
+    }
+
+    static void Show(Transform t, int depth, System.Text.StringBuilder text)
+    {
+        if (!t.gameObject.activeInHierarchy) return;
+        UnityEngine.UI.Text label = t.GetComponent<UnityEngine.UI.Text>();
+        text.Append(new string(' ', depth * 2)).Append(t.name);
+        if (label != null && label.text.Length > 0) text.Append(": ").Append(label.text);
+        text.AppendLine();
+        foreach (Transform child in t) Show(child, depth + 1, text);
+    }
+}
