@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The sign-in of the 360 channel.
+/// The sign-in of the 360 channel: the sign-in SDK answers AldeniaManager.LoginQHSuccess.
 /// </summary>
 public class SanLiuLing : MonoBehaviour
 {
@@ -14,5 +14,9 @@ public class SanLiuLing : MonoBehaviour
 
     public void Log()
     {
+        using (AndroidJavaClass login = new AndroidJavaClass("com.aldenia.sanliuling.Login"))
+        {
+            login.CallStatic("login", AldeniaManager.self.gameObject.name, "LoginQHSuccess");
+        }
     }
 }

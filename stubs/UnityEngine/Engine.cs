@@ -41,6 +41,9 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action builder) { scenes[name] = builder; }
 
+        /// <summary>What the serializer gives an empty field of this type: a blank placeholder for an engine object.</summary>
+        public static object Blank(Type type, string name) { return Serializer.Default(type, name, 0); }
+
         /// <summary>
         /// Destroys every object not kept by DontDestroyOnLoad and builds the named scene. As in a
         /// scene file, every field is set before Awake and OnEnable run.

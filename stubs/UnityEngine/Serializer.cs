@@ -61,7 +61,7 @@ namespace UnityEngine
                 }
         }
 
-        static object Default(Type t, string name, int depth)
+        internal static object Default(Type t, string name, int depth)
         {
             if (t == typeof(string)) return "";
             if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
