@@ -9,9 +9,7 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        SceneBuilders.Register();
-        Engine.LoadLevelNow(SceneBuilders.First);
-        Engine.Run(2);
+        Start();
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -23,6 +21,14 @@ public static class Program
             catch (Exception e) { Console.WriteLine("Exception: " + (e.InnerException ?? e).Message); }
         }
         return 0;
+    }
+
+    /// <summary>Registers the scene builders, loads the first scene and runs its first frames.</summary>
+    public static void Start()
+    {
+        SceneBuilders.Register();
+        Engine.LoadLevelNow(SceneBuilders.First);
+        Engine.Run(2);
     }
 
     /// <summary>

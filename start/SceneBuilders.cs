@@ -52,11 +52,13 @@ public static class SceneBuilders
 
     static void BuildUIScene()
     {
-        // The managers, in the order their Awake and OnEnable need; AldeniaManager keeps them all.
+        // The managers, in the order their Awake and OnEnable need (Loading seeds the saved goods
+        // before GoodsManager reads them); AldeniaManager keeps them all.
         Transform managers = Obj("Managers").transform;
         Add<AldeniaManager>("AldeniaManager", managers);
         Add<Payment>("JavaInterface", managers);
         Add<Logment>("Logment", managers);
+        Add<Loading>("Loading", managers);
         Add<GoodsManager>("GoodsManager", managers);
         Add<RolesManager>("RolesManager", managers);
         Add<SnowDataManager>("SnowDataManager", managers);
@@ -64,7 +66,6 @@ public static class SceneBuilders
         audio.Bgm = audio.gameObject.AddComponent<AudioSource>();
         audio.Bgm.loop = true;
         audio.Bgm.clip = audio.guiBGM;
-        Add<Loading>("Loading", managers);
         Add<StandardTime>("StandardTime", managers);
         Add<RotateCard>("RotateCard", managers);
         Add<DeadGiftBoxDataManager>("DeadGiftBoxDataManager", managers);
@@ -112,10 +113,30 @@ public static class SceneBuilders
         MainUI main = Add<MainUI>("MainUI", root, false);
         ui.mainUI = main.gameObject;
         Transform menu = main.transform;
+        Transform power = Obj("BigPower", Obj("BigAtmPower", menu, false).transform).transform;
+        main.BigAtmPower = power.parent.gameObject;
+        main.BigPowerChild = new Transform[6];
+        for (int i = 0; i < main.BigPowerChild.Length; i++) main.BigPowerChild[i] = Obj("Digit" + i, power).transform;
         TopInterface top = Add<TopInterface>("Top", menu);
         main.TopFace = top.gameObject;
         top.ShowGold = Label("Gold", top.transform);
         top.ShowDiamond = Label("Diamond", top.transform);
+        FigureInterface figure = Add<FigureInterface>("Figure", menu);
+        main.FigureFace = figure.gameObject;
+        figure.BtnBuy = Blanks<GameObject>(3);
+        figure.MaxLv = Blanks<GameObject>(3);
+        figure.Fen.gameObject.AddComponent<NumberToImage>();
+        figure.Miao.gameObject.AddComponent<NumberToImage>();
+        figure.ATM = Blanks<Transform>(5);
+        figure.SmallButt = Blanks<Transform>(5);
+        figure.AtmAttri = Blanks<GameObject>(5);
+        figure.Rmb = Blanks<GameObject>(5);
+        figure.WS = Blanks<WeaponShow>(5);
+        foreach (WeaponShow show in figure.WS) show.Weapon = Blanks<GameObject>(6);
+        figure.Daojishi.text = "0";
+        figure.names = Blanks<Sprite>(5);
+        figure.LV = Label("Level", figure.transform);
+        figure.Power = Label("Power", figure.transform);
         DayGiftFace day = Add<DayGiftFace>("DayGift", menu, false);
         main.DayGiftFace = day.gameObject;
         day.gift = new Gift[7];
@@ -134,6 +155,9 @@ public static class SceneBuilders
         // The pop-ups.
         ui.PopWindow = Add<PopWindow>("PopWindow", root, false).gameObject;
         ui.GetWindow = Add<GetWindow>("GetWindow", root, false).gameObject;
-        ui.Teach = Add<Teach>("Teach", root, false).gameObject;
+        Teach teach = Add<Teach>("Teach", root, false);
+        ui.Teach = teach.gameObject;
+        teach.Step = Blanks<TeachStep>(45);
+        teach.MeiziWords = Label("Words", teach.transform);
     }
 }
