@@ -33,6 +33,7 @@ public static class Program
 
     /// <summary>
     /// Runs one typed command: "wait S" runs S seconds of game time, "show" prints the screen,
+    /// "click Name" taps the button of the active object of that name,
     /// "Type.Method args" calls that public method on the active object of that type, as a tap
     /// on the button wired to it, and runs a frame after it.
     /// </summary>
@@ -41,6 +42,7 @@ public static class Program
         string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (words[0] == "wait") { Engine.RunSeconds(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); return; }
         if (words[0] == "show") { Console.Write(Show()); return; }
+        if (words[0] == "click") { Click(line.Substring(6).Trim()); return; }
         string[] target = words[0].Split('.');
         if (target.Length != 2) throw new ArgumentException("unknown command: " + line);
         Type type = typeof(Program).Assembly.GetType(target[0]) ?? throw new ArgumentException("no type " + target[0]);
@@ -53,6 +55,15 @@ public static class Program
             .Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, values[i]) : Convert.ChangeType(values[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture))
             .ToArray();
         method.Invoke(obj, arguments);
+        Engine.Step();
+    }
+
+    /// <summary>A tap on the button of the active object of that name (a button with no handler of its own in the code).</summary>
+    static void Click(string name)
+    {
+        GameObject target = Engine.Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? throw new ArgumentException("no active " + name);
+        UnityEngine.UI.Button button = target.GetComponent<UnityEngine.UI.Button>() ?? throw new ArgumentException(name + " has no button");
+        button.onClick.Invoke();
         Engine.Step();
     }
 

@@ -3,6 +3,7 @@
 // them up, and sets the references and array lengths the jobs read; everything else stays a
 // blank placeholder, as an empty scene object's fields would be.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -42,6 +43,28 @@ public static class SceneBuilders
         return a;
     }
 
+    /// <summary>
+    /// The prefabs: objects under an inactive holder, so they never run, which Instantiate and
+    /// the pools copy. A pool finds a prefab by its name.
+    /// </summary>
+    static Transform prefabs;
+
+    static GameObject Prefab(string name, params Pool[] pools)
+    {
+        GameObject prefab = Obj(name, prefabs);
+        foreach (Pool pool in pools)
+            pool._Targets = pool._Targets.Concat(new[] { new Pool.TargetClass { Obj = prefab } }).ToArray();
+        return prefab;
+    }
+
+    /// <summary>n Texts under parent, named name0, name1, ...</summary>
+    static Text[] Labels(int n, string name, Transform parent)
+    {
+        Text[] a = new Text[n];
+        for (int i = 0; i < n; i++) a[i] = Label(name + i, parent);
+        return a;
+    }
+
     /// <summary>A Text under parent, shown by the show command.</summary>
     static Text Label(string name, Transform parent, bool active = true)
     {
@@ -61,7 +84,13 @@ public static class SceneBuilders
         Add<Loading>("Loading", managers);
         Add<GoodsManager>("GoodsManager", managers);
         Add<RolesManager>("RolesManager", managers);
-        Add<SnowDataManager>("SnowDataManager", managers);
+        SnowDataManager gems = Add<SnowDataManager>("SnowDataManager", managers);
+        gems.StonePicture = Blanks<Sprite>(27);
+        gems.StoneName = Blanks<Sprite>(27);
+        gems.StoneLv = Blanks<Sprite>(10);
+        gems.StoneLvUpExp = new[] { 100, 300, 600, 1000, 1500, 2100, 2800, 3600, 4500 };
+        Add<SnowManager>("SnowManager", managers);
+        Add<PVPDataManager>("PVPDataManager", managers);
         AudioManager audio = Add<AudioManager>("AudioManager", managers);
         audio.Bgm = audio.gameObject.AddComponent<AudioSource>();
         audio.Bgm.loop = true;
@@ -78,7 +107,12 @@ public static class SceneBuilders
         ui.gameObject.AddComponent<Canvas>();
         ui.isDontDestroy = true;
         Transform root = ui.transform;
-        Add<TipsWindow>("TipsWindow", root);
+        prefabs = Obj("Prefabs", root, false).transform;
+        Data data = Add<Data>("Data", managers);
+        data.UiPool = Add<Pool>("UiPool", root);
+        TipsWindow tips = Add<TipsWindow>("TipsWindow", root);
+        tips.gameTips = Prefab("gameTips", data.UiPool);
+        Label("Text", tips.gameTips.transform);
 
         ui.YellowNumSprites = Blanks<Sprite>(10);
         ui.RedNumSprites = Blanks<Sprite>(10);
@@ -137,6 +171,58 @@ public static class SceneBuilders
         figure.names = Blanks<Sprite>(5);
         figure.LV = Label("Level", figure.transform);
         figure.Power = Label("Power", figure.transform);
+        LvUpInterface levelUp = Add<LvUpInterface>("LevelUp", menu, false);
+        main.LevelUpFace = levelUp.gameObject;
+        levelUp.SmallBookNum = Label("SmallBooks", levelUp.transform);
+        levelUp.BigBookNum = Label("BigBooks", levelUp.transform);
+        levelUp.L0 = Obj("L0", levelUp.transform).transform;
+        levelUp.LVUPEffect = Obj("LVUPEffect", levelUp.transform, false).transform;
+        Add<Image>("Image", levelUp.LVUPEffect);
+
+        TalentInterface talent = Add<TalentInterface>("Talent", menu, false);
+        main.TalentFace = talent.gameObject;
+        talent.Lv = Labels(5, "Level", talent.transform);
+        talent.NeedMoney = Labels(5, "Cost", talent.transform);
+        talent.Attr0 = Labels(5, "Now", talent.transform);
+        talent.Attr1 = Labels(5, "Next", talent.transform);
+        talent.BtnLvUp = Blanks<GameObject>(5);
+        talent.Maxlv = Blanks<GameObject>(5);
+        talent.point = Blanks<GameObject>(5);
+        talent.shengji = Prefab("shengji", data.UiPool);
+
+        main.MallFace = Obj("Mall", menu, false);
+        main.WeaponFace = Add<WeaponInterface>("Weapon", menu, false).gameObject;
+        main.HollowsFace = Add<HollowsInterface>("Hollows", menu, false).gameObject;
+        PetInterface pet = Add<PetInterface>("Pet", menu, false);
+        main.PetFace = pet.gameObject;
+        pet.LVText = Labels(4, "Level", pet.transform);
+        pet.AttackText = Labels(4, "Attack", pet.transform);
+        pet.PetAni = Blanks<Animator>(4);
+        pet.BlackImg = Blanks<GameObject>(4);
+        pet.BtnPlay = Blanks<GameObject>(4);
+        pet.BtnbePlay = Blanks<GameObject>(4);
+        pet.Pet = Blanks<Transform>(4);
+        PetLvUpFace petLevelUp = Add<PetLvUpFace>("PetLevelUp", menu, false);
+        main.PetLvUpFace = petLevelUp.gameObject;
+        petLevelUp.PetNameImg = Blanks<Sprite>(4);
+        petLevelUp.Level = Label("Level", petLevelUp.transform);
+        petLevelUp.PetFoodNum = Label("Food", petLevelUp.transform);
+        petLevelUp.NeedNum = Label("Need", petLevelUp.transform);
+        main.NormalFace = Add<NormalInterface>("Normal", menu, false).gameObject;
+        main.EndlessFace = Add<EndlessInterface>("Endless", menu, false).gameObject;
+        main.PVPFace = Add<PVPInterfaceManager>("PVP", menu, false).gameObject;
+        main.PVPSetFace = Add<PvPFirstEnterSet>("PVPSet", menu, false).gameObject;
+        main.BlessPanel = Add<ZhuFu_UIManager>("Bless", menu, false).gameObject;
+        AddGem addGem = Add<AddGem>("AddGem", menu, false);
+        main.AddGemPanel = addGem.gameObject;
+        addGem.Heros = Blanks<GameObject>(5);
+        addGem.groove = Blanks<Groove>(6);
+        addGem.power = Label("Power", addGem.transform);
+        FlashSaleFace flashSale = Add<FlashSaleFace>("FlashSale", menu, false);
+        main.FlashSale = flashSale.gameObject;
+        flashSale.Panel = Blanks<GameObject>(8);
+        top.AllFace = new[] { main.FigureFace, main.WeaponFace, main.AddGemPanel, main.HollowsFace, main.PVPFace, main.TalentFace, main.PetFace, main.EndlessFace, main.NormalFace }
+            .Select(f => f.transform).ToArray();
         DayGiftFace day = Add<DayGiftFace>("DayGift", menu, false);
         main.DayGiftFace = day.gameObject;
         day.gift = new Gift[7];
@@ -152,9 +238,21 @@ public static class SceneBuilders
         day.Get = Obj("GetPopup", day.transform, false);
         day.Get_get = day.Get.transform;
 
+        SettingInterface setting = Add<SettingInterface>("Setting", root, false);
+        ui.SettingFace = setting.gameObject;
+
         // The pop-ups.
-        ui.PopWindow = Add<PopWindow>("PopWindow", root, false).gameObject;
-        ui.GetWindow = Add<GetWindow>("GetWindow", root, false).gameObject;
+        PopWindow pop = Add<PopWindow>("PopWindow", root, false);
+        ui.PopWindow = pop.gameObject;
+        pop.PayTips = Label("Tips", pop.transform);
+        GetWindow get = Add<GetWindow>("GetWindow", root, false);
+        ui.GetWindow = get.gameObject;
+        get.GetS = Blanks<GameObject>(67);
+        ui.VIPFace = Add<VIPInterface>("VIP", root, false).gameObject;
+        ui.SuperGift = Add<SuperGiftFace>("SuperGift", root, false).gameObject;
+        ui.WeaponGift = Add<WeaponsGift>("WeaponGift", root, false).gameObject;
+        ui.FBPanel = Add<FBInterface>("FirstBuy", root, false).gameObject;
+        ui.BarGiftPanel = Add<bargainGiftface>("BargainGift", root, false).gameObject;
         Teach teach = Add<Teach>("Teach", root, false);
         ui.Teach = teach.gameObject;
         teach.Step = Blanks<TeachStep>(45);

@@ -222,7 +222,7 @@ public class MainUI : MonoBehaviour
             {
                 // The weapon gift pack is offered only after the hero gift pack is flagged as
                 // complete.
-                if (PlayerPrefs.GetString("WeaponGift") != "true" && !UIManager.Self.Teach.activeSelf && supVipCount < 4)
+                if (PlayerPrefs.GetString("WeaponsGift") != "true" && !UIManager.Self.Teach.activeSelf && supVipCount < 4)
                 {
                     UIManager.Self.WeaponGift.SetActive(true);
                     supVipCount++;
@@ -663,7 +663,6 @@ public class MainUI : MonoBehaviour
         if (Loading.ReadisBuy("荣耀宽刃") && Loading.ReadisBuy("荣耀手环") && Loading.ReadisBuy("荣耀双刃") && Loading.ReadisBuy("荣耀长枪") && Loading.ReadisBuy("荣耀双爪"))
         {
             BtnWeaponlibao.SetActive(false);
-            // This writes "WeaponsGift", while OnEnable reads "WeaponGift".
             PlayerPrefs.SetString("WeaponsGift", "true");
         }
     }

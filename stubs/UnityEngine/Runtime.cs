@@ -76,7 +76,7 @@ namespace UnityEngine
         {
             string dir = System.IO.Path.GetDirectoryName(loadedPath);
             if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-            File.WriteAllText(loadedPath, JsonSerializer.Serialize(store));
+            File.WriteAllText(loadedPath, JsonSerializer.Serialize(store, new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
         }
         static void Remove(string key) { Current.ints.Remove(key); store.strings.Remove(key); }
 

@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,11 +22,41 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", PrefsFile);
             com.aldenia.gamecenter.sdk.offline.api.SdkAPI.Reset();
-            Engine.Reset();
+            Restart();
         }
 
-        /// <summary>Ends this run of the game; the next engine reads the same PlayerPrefs file.</summary>
-        protected static void Restart() { Engine.Reset(); }
+        /// <summary>The game's statics as a new process has them, taken before any test runs.</summary>
+        static readonly List<KeyValuePair<FieldInfo, object>> initialStatics = new List<KeyValuePair<FieldInfo, object>>();
+
+        static GameTest()
+        {
+            foreach (System.Type type in typeof(Program).Assembly.GetTypes())
+                if (!type.IsGenericTypeDefinition)
+                    foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly) initialStatics.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+        }
+
+        static object Fresh(object value)
+        {
+            if (value is Array a) return a.Clone();
+            if (value is IList list && value.GetType().IsGenericType)
+            {
+                IList copy = (IList)Activator.CreateInstance(value.GetType());
+                foreach (object item in list) copy.Add(item);
+                return copy;
+            }
+            return value;
+        }
+
+        /// <summary>
+        /// Ends this run of the game, as a new process would: the engine and the game's statics
+        /// start afresh, and the next start reads the same PlayerPrefs file.
+        /// </summary>
+        protected static void Restart()
+        {
+            Engine.Reset();
+            foreach (var entry in initialStatics) entry.Key.SetValue(null, Fresh(entry.Value));
+        }
 
         /// <summary>Starts the game as the program does.</summary>
         protected static void StartGame() { Program.Start(); }
