@@ -66,14 +66,17 @@ public class EquipmentData
     }
 
     /// <summary>
-    /// The player's own pieces at the levels saved under their names.
+    /// The player's own pieces, those bought, at the levels saved under their names.
     /// </summary>
     public static EquipmentData CalculateEquipmentAttribute(EquipmentData[] equipments)
     {
         EquipmentData sum = new EquipmentData();
         for (int i = 0; i < equipments.Length; i++)
         {
-            Add(sum, equipments[i], Loading.ReadLevel(equipments[i].name));
+            if (Loading.ReadisBuy(equipments[i].name))
+            {
+                Add(sum, equipments[i], Loading.ReadLevel(equipments[i].name));
+            }
         }
         return sum;
     }

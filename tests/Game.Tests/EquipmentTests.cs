@@ -1,0 +1,127 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class WeaponTests : MenuTest
+    {
+        static int Attack() { return RolesManager.Instances.CalculateRoleAttribute(Loading.atm[0], RolesManager.Instances.QueryRole_WeaponID("迪迦"), 1).attack; }
+
+        [Fact]
+        public void A_weapon_bought_and_equipped_changes_the_heros_attack()
+        {
+            OpenMenu(diamonds: 150);
+            Type("TopInterface.ButtLeft 1");
+            int attack = Attack();
+            Type("WeaponInterface.SelectWeapon 1");
+            Type("WeaponInterface.ButtEquip");
+            Assert.Equal(0, RolesManager.Instances.QueryRole_WeaponID("迪迦"));
+            Type("WeaponInterface.ButtBuy");
+            Assert.True(Loading.ReadisBuy("能量宽刃"));
+            Assert.Equal(50, GoodsManager.Diamond);
+            Type("WeaponInterface.ButtEquip");
+            Assert.Equal(1, RolesManager.Instances.QueryRole_WeaponID("迪迦"));
+            Assert.True(Attack() > attack);
+            Assert.True(WeaponInterface.self.Equipped.activeSelf);
+        }
+
+        [Fact]
+        public void An_upgrade_spends_stones_and_gold_and_is_refused_when_short_of_stones()
+        {
+            OpenMenu(gold: 10000);
+            GoodsManager.Instances.AddGoods(GoodsName.WeaponStone, 6);
+            Type("TopInterface.ButtLeft 1");
+            Type("WeaponInterface.ButtLvUp");
+            Type("WeaponLvUpFace.ButtLvUp");
+            Assert.Equal(1, Loading.ReadLevel("迪迦长剑"));
+            Assert.Equal(1, GoodsManager.WeaponStone);
+            Assert.Equal(10000, GoodsManager.Gold);
+            Assert.Equal("25", WeaponInterface.self.Attack.text);
+
+            Type("WeaponLvUpFace.ButtLvUp");
+            Assert.Equal(1, Loading.ReadLevel("迪迦长剑"));
+            Assert.Equal(1, GoodsManager.WeaponStone);
+            Assert.True(UIManager.Self.PopWindow.activeSelf);
+        }
+    }
+
+    public class FusionTests : MenuTest
+    {
+        [Fact]
+        public void A_fusion_upgrade_spends_coloured_stones_and_raises_every_heros_stats()
+        {
+            OpenMenu();
+            int hp0 = RolesManager.Instances.CalculateRoleAttribute(Loading.atm[0], 0, 1).hp;
+            int hp3 = RolesManager.Instances.CalculateRoleAttribute(Loading.atm[3], 0, 1).hp;
+            Type("TopInterface.ButtLeft 3");
+            Type("HollowsInterface.ButtLvUp");
+            Assert.Equal(2, Loading.ReadLevel(Loading.equipment[0].name));
+            Assert.Equal(5, GoodsManager.PurpleStone);
+            Assert.Equal(hp0 + 10, RolesManager.Instances.CalculateRoleAttribute(Loading.atm[0], 0, 1).hp);
+            Assert.Equal(hp3 + 10, RolesManager.Instances.CalculateRoleAttribute(Loading.atm[3], 0, 1).hp);
+
+            Type("HollowsInterface.ButtLvUp");
+            Assert.Equal(2, Loading.ReadLevel(Loading.equipment[0].name));
+            Assert.True(HollowsInterface.self.BuyStonePanel.activeSelf);
+        }
+
+        [Fact]
+        public void A_piece_not_owned_adds_nothing_and_cannot_be_upgraded()
+        {
+            OpenMenu();
+            int hp = RolesManager.Instances.CalculateRoleAttribute(Loading.atm[0], 0, 1).hp;
+            Type("TopInterface.ButtLeft 3");
+            Type("HollowsInterface.SelectHollows 1");
+            Type("HollowsInterface.ButtLvUp");
+            Assert.Equal(1, Loading.ReadLevel(Loading.equipment[1].name));
+            Assert.Equal(10, GoodsManager.BlueStone);
+            Loading.SaveIsBuy(Loading.equipment[1].name, true);
+            Assert.Equal(hp + Loading.equipment[1].hp, RolesManager.Instances.CalculateRoleAttribute(Loading.atm[0], 0, 1).hp);
+        }
+    }
+
+    public class PetTests : MenuTest
+    {
+        [Fact]
+        public void The_chosen_pet_is_saved_and_a_level_up_spends_food()
+        {
+            OpenMenu();
+            PlayerPrefs.SetInt("PetFood", 10);
+            Type("TopInterface.ButtLeft 6");
+            Type("PetInterface.Play 0");
+            Assert.Equal(0, PlayerPrefs.GetInt("PlayPet"));
+            Type("PetInterface.LevelUp");
+            Type("PetLvUpFace.ButtLvUp");
+            Assert.Equal(1, Loading.ReadLevel(Loading.pet[0].name));
+            Assert.Equal(8, PlayerPrefs.GetInt("PetFood"));
+        }
+    }
+
+    public class GemTests : MenuTest
+    {
+        [Fact]
+        public void A_drawn_gem_socketed_into_a_hero_raises_its_stats()
+        {
+            OpenMenu();
+            Type("TopInterface.ButtLeft 2");
+            int power = RolesManager.Instances.CalculateRolePower(0);
+            Type("AddGem.BlessButton");
+            int gem = -1;
+            for (int i = 0; i < 5 && gem < 0; i++)
+            {
+                Type("ZhuFu_UIManager.BlessControl 0");
+                Engine.RunSeconds(2.5f);
+                gem = SnowDataManager.PackageList.FindIndex(g => g.color > 0);
+            }
+            Assert.True(gem >= 0);
+            Assert.Equal(1000, GoodsManager.Gold);
+            Type("TopInterface.ButtReturn");
+            Type("AddGem.GrooveButton 0");
+            Type("PackageManager.PackageButton " + gem);
+            Type("PackageManager.EquipButton");
+            Assert.NotNull(SnowDataManager.ATM_List[0][0]);
+            Assert.True(RolesManager.Instances.CalculateRolePower(0) > power);
+            Assert.NotEqual(0, PlayerPrefs.GetInt("dijialist1"));
+        }
+    }
+}
