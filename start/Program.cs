@@ -67,7 +67,10 @@ public static class Program
         Engine.Step();
     }
 
-    /// <summary>The screen: each active object under a Canvas, indented, with its text.</summary>
+    /// <summary>
+    /// The screen: the active objects under the UI that show a text, a bar or one of the game's
+    /// screens, indented as they nest; pooled objects are left out.
+    /// </summary>
     public static string Show()
     {
         var text = new System.Text.StringBuilder();
@@ -77,13 +80,20 @@ public static class Program
         return text.ToString();
     }
 
-    static void Show(Transform t, int depth, System.Text.StringBuilder text)
+    static bool Show(Transform t, int depth, System.Text.StringBuilder text)
     {
-        if (!t.gameObject.activeInHierarchy) return;
+        if (!t.gameObject.activeInHierarchy || t.GetComponent<Pool>() != null) return false;
         UnityEngine.UI.Text label = t.GetComponent<UnityEngine.UI.Text>();
-        text.Append(new string(' ', depth * 2)).Append(t.name);
-        if (label != null && label.text.Length > 0) text.Append(": ").Append(label.text);
-        text.AppendLine();
-        foreach (Transform child in t) Show(child, depth + 1, text);
+        UnityEngine.UI.Image image = t.GetComponent<UnityEngine.UI.Image>();
+        string line = new string(' ', depth * 2) + t.name;
+        if (label != null && label.text.Length > 0) line += ": " + label.text;
+        else if (image != null && image.fillAmount < 1) line += ": " + Math.Round(image.fillAmount * 100) + "%";
+        bool own = line.Contains(": ") || t.gameObject.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c.gameObject == t.gameObject && c.GetType().Assembly == typeof(Program).Assembly);
+        var children = new System.Text.StringBuilder();
+        bool any = false;
+        foreach (Transform child in t) any |= Show(child, depth + 1, children);
+        if (!own && !any) return false;
+        text.AppendLine(line).Append(children);
+        return true;
     }
 }

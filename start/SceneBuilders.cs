@@ -7,7 +7,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class SceneBuilders
+public static partial class SceneBuilders
 {
     public const string First = "UIScene";
 
@@ -16,6 +16,7 @@ public static class SceneBuilders
         Engine.RegisterScene(First, BuildUIScene);
         Engine.RegisterScene("kong", () => { });
         Engine.RegisterScene("GuiderScene", () => { });
+        RegisterStages();
     }
 
     // ---- helpers ----
@@ -243,7 +244,11 @@ public static class SceneBuilders
         petLevelUp.Level = Label("Level", petLevelUp.transform);
         petLevelUp.PetFoodNum = Label("Food", petLevelUp.transform);
         petLevelUp.NeedNum = Label("Need", petLevelUp.transform);
-        main.NormalFace = Add<NormalInterface>("Normal", menu, false).gameObject;
+        NormalInterface normal = Add<NormalInterface>("Normal", menu, false);
+        main.NormalFace = normal.gameObject;
+        normal.tip = Label("Tip", normal.transform);
+        normal.Stages = Labels(NormalInterface.MaxPoint, "Stage", normal.transform);
+        normal.Bosses = Labels(NormalInterface.MaxPoint / 5, "Boss", normal.transform);
         main.EndlessFace = Add<EndlessInterface>("Endless", menu, false).gameObject;
         main.PVPFace = Add<PVPInterfaceManager>("PVP", menu, false).gameObject;
         main.PVPSetFace = Add<PvPFirstEnterSet>("PVPSet", menu, false).gameObject;
@@ -295,6 +300,7 @@ public static class SceneBuilders
         day.Get = Obj("GetPopup", day.transform, false);
         day.Get_get = day.Get.transform;
 
+        BuildFight(ui, root, data);
         SettingInterface setting = Add<SettingInterface>("Setting", root, false);
         ui.SettingFace = setting.gameObject;
 

@@ -575,6 +575,9 @@ public class Enemy : MonoBehaviour
             }
 			gameObject.SetActive (false);
 		}
+		if (misstime > 0) {
+			misstime -= Time.deltaTime;
+		}
 		if (t <= 0) {
 			isShowBlood = false;
 		} else {

@@ -634,6 +634,7 @@ public class FightUI : MonoBehaviour
 				SailuoFree.SetActive(false);
 				Time.timeScale = 1;
 				Run = true;
+				Continue();
 				break;
 			case 3:
 				Weapon1Free.SetActive(false);

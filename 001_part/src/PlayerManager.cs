@@ -72,7 +72,7 @@ public class PlayerManager : MonoBehaviour {
 		//===pet
 		if(PlayerPrefs.GetInt("PlayPet") > -1 && pets.Length>0){
 			// Integer Random.Range excludes the max, so each offset is -2 to 1.
-			Instantiate(pets[FigureInterface.PlayPetId],BothPoint.position + new Vector3(Random.Range(-2,2),0,Random.Range(-2,2)),BothPoint.rotation);
+			Instantiate(pets[PlayerPrefs.GetInt("PlayPet")],BothPoint.position + new Vector3(Random.Range(-2,2),0,Random.Range(-2,2)),BothPoint.rotation);
 		}
 	}
 

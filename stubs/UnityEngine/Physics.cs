@@ -61,6 +61,8 @@ namespace UnityEngine
     {
         public Vector3 velocity { get; set; }
         public float mass { get; set; } = 1;
+        /// <summary>Slows the body each second by this part of its speed, as Unity's drag.</summary>
+        public float drag { get; set; }
         public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
 
@@ -80,6 +82,7 @@ namespace UnityEngine
         {
             if (isKinematic) return;
             if (useGravity) velocity += Physics.gravity * Time.deltaTime;
+            velocity *= Mathf.Clamp01(1 - drag * Time.deltaTime);
             transform.position += velocity * Time.deltaTime;
         }
     }
@@ -176,12 +179,14 @@ namespace UnityEngine
             {
                 Vector3 m = o - center;
                 float b = Vector3.Dot(m, d), cc = m.sqrMagnitude - e.x * e.x;
-                if (cc > 0 && b > 0) return false;
+                // A ray that starts inside a collider does not hit it, as in Unity.
+                if (cc <= 0 || b > 0) return false;
                 float disc = b * b - cc;
                 if (disc < 0) return false;
                 t = Mathf.Max(0, -b - Mathf.Sqrt(disc));
                 return true;
             }
+            if (Mathf.Abs(o.x - center.x) <= e.x && Mathf.Abs(o.y - center.y) <= e.y && Mathf.Abs(o.z - center.z) <= e.z) return false;
             float tmin = 0, tmax = float.MaxValue;
             for (int i = 0; i < 3; i++)
             {

@@ -1,0 +1,229 @@
+// The fight: its screens and prefabs kept with the UI, and the stage scenes the code loads.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class SceneBuilders
+{
+    static Pool.TargetClass Target(Pool pool, GameObject prefab)
+    {
+        return pool._Targets.First(t => t.Obj == prefab);
+    }
+
+    /// <summary>A pooled on-screen number (damage, crit) drawn with UIManager's digits.</summary>
+    static GameObject NumberPrefab(string name, Pool pool)
+    {
+        GameObject prefab = Prefab(name, pool);
+        Target(pool, prefab).isUInumber = true;
+        UINumber number = prefab.AddComponent<UINumber>();
+        number.NumImage = Enumerable.Range(0, 5).Select(i => Add<Image>("Digit" + i, prefab.transform)).ToArray();
+        return prefab;
+    }
+
+    static GameObject PropPrefab(string name, PropType type, Pool pool, GameObject effect)
+    {
+        GameObject prefab = Prefab(name, pool);
+        Prop prop = prefab.AddComponent<Prop>();
+        prop.proptype = type;
+        prop.effect = effect;
+        prefab.AddComponent<AudioSource>().playOnAwake = false;
+        prefab.AddComponent<SphereCollider>().isTrigger = true;
+        return prefab;
+    }
+
+    /// <summary>Hero i (0-based, as FigureInterface counts them): the prefab PlayerManager clones.</summary>
+    static GameObject HeroPrefab(int i)
+    {
+        GameObject prefab = Prefab("Hero" + i);
+        prefab.tag = "Player";
+        prefab.layer = LayerMask.NameToLayer("Player");
+        Player player = prefab.AddComponent<Player>();
+        player.playType = i;
+        Obj("Model", prefab.transform).AddComponent<Animator>();
+        player.bip = Obj("bip", prefab.transform).transform;
+        player.bodyCenter = Obj("bodyCenter", prefab.transform).transform;
+        player.bodyCenter.localPosition = Vector3.up;
+        player.AIPoints = new[] { Obj("AIPoint", prefab.transform).transform };
+        Rigidbody body = prefab.AddComponent<Rigidbody>();
+        body.isKinematic = true;
+        body.useGravity = false;
+        prefab.AddComponent<CapsuleCollider>().center = Vector3.up;
+        player._Attacks = Blanks<Player.AttackClass>(3);
+        foreach (Player.AttackClass attack in player._Attacks)
+        {
+            attack.delay = 0.4f;
+            attack.Force = 5;
+        }
+        player._playSkill = Blanks<Player.SkillClass>(4);
+        for (int k = 0; k < player._playSkill.Length; k++)
+        {
+            player._playSkill[k].skillCD = 4 + 2 * k;
+            player._playSkill[k].Force = 10;
+            player._playSkill[k].enemyHurtType = k % 2 == 0 ? EnemyHurtType.normalHurt : EnemyHurtType.hitFly;
+        }
+        player.skillsound = Blanks<GameObject>(5);
+        player.tt = prefab.AddComponent<test>();
+        return prefab;
+    }
+
+    /// <summary>An enemy prefab: level table, one melee attack, the pooled hit numbers, health bar and rage orb.</summary>
+    static GameObject EnemyPrefab(string name, EnemyType type, int hp, int damage, UIManager ui, GameObject number, GameObject crit, GameObject miss, GameObject bar, GameObject orb)
+    {
+        GameObject prefab = Prefab(name, ui.pool);
+        prefab.layer = LayerMask.NameToLayer("Enemy");
+        Enemy enemy = prefab.AddComponent<Enemy>();
+        enemy.enemyType = type;
+        Obj("Model", prefab.transform).AddComponent<Animator>();
+        enemy.ThisRigidbody = prefab.AddComponent<Rigidbody>();
+        enemy.ThisRigidbody.useGravity = false;
+        enemy.ThisRigidbody.drag = 5;
+        enemy.ThisCapsuleCollider = prefab.AddComponent<CapsuleCollider>();
+        enemy.head = Obj("head", prefab.transform).transform;
+        enemy.head.localPosition = Vector3.up * 2;
+        enemy.bip = Obj("bip", prefab.transform).transform;
+        enemy.bodyCenter = Obj("bodyCenter", prefab.transform).transform;
+        enemy.bodyCenter.localPosition = Vector3.up;
+        enemy._Levels.Hp = hp;
+        enemy._Levels.addHp = hp / 5;
+        enemy._Levels.dagame = damage;
+        enemy._Levels.adddamage = damage / 5;
+        enemy._Levels.MissRate = 5;
+        enemy._Attacks = Blanks<Enemy.AttackClass>(1);
+        enemy._Attacks[0].Distance = 2.5f;
+        enemy._Attacks[0].Angle = 60;
+        enemy._Attacks[0].attackDamageBase = 1;
+        enemy._Attacks[0].dodamage.Force = 5;
+        enemy._Attacks[0].doanima.FireWithAima = 0.5f;
+        enemy._Attacks[0].doanima.EndWithAnim = 1f;
+        enemy.WalkSpeed = 2;
+        enemy.RunSpeed = 4;
+        enemy.runR = 8;
+        enemy.attackR = 2;
+        enemy.stopDistance = 1.5f;
+        enemy.AttackCD = 2;
+        enemy.BodyRadius = 0.5f;
+        enemy.MissKeepTime = 0.3f;
+        enemy.HurtNumOgj = number;
+        enemy.critPre = crit;
+        enemy.missPre = miss;
+        enemy.bloodPfe = bar;
+        enemy.violentPrefab = orb;
+        return prefab;
+    }
+
+    /// <summary>The fight's screens, pools and prefabs, kept with the UI from scene to scene.</summary>
+    static void BuildFight(UIManager ui, Transform root, Data data)
+    {
+        ui.pool = Add<Pool>("Pool", root);
+        Camera uiCamera = Add<Camera>("UICamera", root);
+        ui.UICamera = uiCamera;
+        ui.cuttcamera = uiCamera;
+        ui.characters = Enumerable.Range(0, 5).Select(HeroPrefab).ToArray();
+
+        GameObject number = NumberPrefab("HurtNum", ui.pool);
+        GameObject crit = NumberPrefab("CritNum", ui.pool);
+        GameObject miss = Prefab("Miss", ui.pool);
+        GameObject bar = Prefab("EnemyBlood", ui.pool);
+        bar.AddComponent<Slider>();
+        Target(ui.pool, bar).isSlide = true;
+        GameObject effect = Prefab("PickEffect", ui.pool);
+        GameObject orb = Prefab("RageOrb", ui.pool);
+        orb.AddComponent<moveToPlay>().effect = effect;
+        SphereCollider orbCollider = orb.AddComponent<SphereCollider>();
+        orbCollider.isTrigger = true;
+        orbCollider.radius = 3;
+        stagePrefabs.Enemy = EnemyPrefab("Monster", EnemyType.normal, 100, 10, ui, number, crit, miss, bar, orb);
+        stagePrefabs.Boss = EnemyPrefab("BossMonster", EnemyType.Boss, 600, 20, ui, number, crit, miss, bar, orb);
+        stagePrefabs.Coin = PropPrefab("Coin", PropType.Coin, ui.pool, effect);
+        stagePrefabs.Book = PropPrefab("SmallBook", PropType.Smallbook, ui.pool, effect);
+        stagePrefabs.Stone = PropPrefab("WeaponStone", PropType.Duanzaoshi, ui.pool, effect);
+        stagePrefabs.Pets = Enumerable.Range(0, 4).Select(i => Prefab("Pet" + i)).ToArray();
+
+        // The fight screen.
+        FightUI fight = Add<FightUI>("Fight", root, false);
+        ui.Fightui = fight.gameObject;
+        Transform f = fight.transform;
+        ui.playHpSlider = Add<Image>("Hp", f);
+        ui.playMpSlider = Add<Image>("Mp", f);
+        ui.violentBar = Add<Image>("Rage", f);
+        ui.violentBar.fillAmount = 0;
+        ui.enemyblood = Add<Slider>("BossHp", f, false);
+        ui.BossPanel = Enumerable.Range(0, 10).Select(i => Add<Image>("Wave" + i, f, false).gameObject).ToArray();
+        ui.BossImg = Blanks<Sprite>(2);
+        ui.EliteImg = Blanks<Sprite>(2);
+        ui.NormalImg = Blanks<Sprite>(2);
+        ui.skillUIeffect = Blanks<GameObject>(5);
+        ui.ComboUI = Obj("Combo", f, false);
+        ui.combo = ui.ComboUI.AddComponent<Animator>();
+        GamePanel panel = Add<GamePanel>("GamePanel", f);
+        ui.GamePanelObj = panel.gameObject;
+        panel.ComboNumImage = Enumerable.Range(0, 3).Select(i => Add<Image>("ComboDigit" + i, panel.transform)).ToArray();
+        fight.HeadImg = Blanks<Sprite>(5);
+        fight.DijiaSkillImg = Blanks<SkillSprite>(5);
+        fight.TailuoSkillImg = Blanks<SkillSprite>(5);
+        fight.SailuoSkillImg = Blanks<SkillSprite>(5);
+        fight.YinheSkillImg = Blanks<SkillSprite>(5);
+        fight.XSkillImg = Blanks<SkillSprite>(5);
+        fight.SkillImg = Blanks<Image>(5);
+        fight.ReadyLight = Blanks<GameObject>(5);
+        fight.NotOverTime = Blanks<GameObject>(5);
+        fight.MPLess = Blanks<GameObject>(5);
+        fight.SkiiCD = Blanks<countdown>(5);
+        foreach (countdown cd in fight.SkiiCD) cd.CD = Blanks<Image>(3);
+        fight.skillCDSprite = Blanks<Sprite>(10);
+        fight.BossNameImg = Blanks<Sprite>(8);
+        fight.skill = Blanks<GameObject>(5);
+        fight.guideTips = Blanks<GameObject>(12);
+        fight.PVPEnemyRoleImage = Blanks<Image>(2);
+        fight.MyPVPRoleImage = Blanks<Image>(2);
+        fight.PVPEnemyDead = Blanks<GameObject>(2);
+        fight.MyPVPRoleDead = Blanks<GameObject>(2);
+        fight.VSMyRoleImage = Blanks<Image>(3);
+        fight.VSEnemyRoleImage = Blanks<Image>(3);
+        fight.nuqi = Prefab("nuqi", data.UiPool);
+        fight.nengliang = Prefab("nengliang", data.UiPool);
+        fight.weilengque = Prefab("weilengque", data.UiPool);
+        fight.TailuoFree = Obj("Free1", f, false);
+        fight.SailuoFree = Obj("Free2", f, false);
+        fight.Weapon1Free = Obj("Free3", f, false);
+        fight.Weapon2Free = Obj("Free4", f, false);
+        fight.bosslaile = Obj("BossComing", f, false);
+        fight.NorNum2Image = Label("Stage", f);
+        fight.EndNum2Image = Label("Floor", f);
+
+        // The win and defeat screens.
+        SuccessUI success = Add<SuccessUI>("Success", root, false);
+        ui.SuccessUI = success.gameObject;
+        Transform s = success.transform;
+        success.Stars = Blanks<Image>(3);
+        success.Rights = Blanks<Image>(3);
+        success.Get = Enumerable.Range(0, 6).Select(i => Obj("Get" + i, s, false)).ToArray();
+        success.GetValue = success.Get.Select(g => Label("Value", g.transform)).ToArray();
+        success.GetImg = Blanks<Image>(6);
+        success.GoodsBoxs = Blanks<GameObject>(7);
+        success.BeSelect = Blanks<GameObject>(7);
+        success.goods = Blanks<Goods>(7);
+        success.BtnBuyAll = Blanks<GameObject>(3);
+        success.SpecailThing = Add<Image>("Special", Obj("Specials", s).transform);
+        success.delay = 0.3f;
+        FailUI fail = Add<FailUI>("Fail", root, false);
+        ui.FailUI = fail.gameObject;
+        Transform l = fail.transform;
+        fail.Fail1 = Obj("Revive", l, false);
+        fail.Fail2 = Obj("Defeat", l, false);
+        fail.StoneTxt = Label("ReviveStones", fail.Fail1.transform);
+        fail.Get = Enumerable.Range(0, 6).Select(i => Obj("Get" + i, fail.Fail2.transform, false)).ToArray();
+        fail.GetValue = fail.Get.Select(g => Label("Value", g.transform)).ToArray();
+        fail.GetImg = Blanks<Image>(6);
+        fail.NumImgs = Blanks<Sprite>(10);
+        fail.SpecailThing = Add<Image>("Special", Obj("Frame", Obj("Specials", fail.Fail1.transform).transform).transform);
+        ui.Fuhuoshi = Obj("ReviveStone", root, false);
+    }
+
+    static class stagePrefabs
+    {
+        public static GameObject Enemy, Boss, Coin, Book, Stone;
+        public static GameObject[] Pets;
+    }
+}
