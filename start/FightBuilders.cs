@@ -219,6 +219,22 @@ public static partial class SceneBuilders
         fail.NumImgs = Blanks<Sprite>(10);
         fail.SpecailThing = Add<Image>("Special", Obj("Frame", Obj("Specials", fail.Fail1.transform).transform).transform);
         ui.Fuhuoshi = Obj("ReviveStone", root, false);
+
+        // The result of an endless run.
+        EDAccountFace endless = Add<EDAccountFace>("EndlessResult", root, false);
+        ui.endlesSuccUI = endless.gameObject;
+        Transform e = endless.transform;
+        endless.end0 = Obj("Revive", e, false);
+        endless.end1 = Obj("Result", e, false);
+        endless.StoneTxt = Label("ReviveStones", endless.end0.transform);
+        endless.Ni = Blanks<Sprite>(10);
+        endless.NumImgs = Blanks<Sprite>(10);
+        endless.Points = Blanks<Image>(2);
+        endless.Get = Enumerable.Range(0, 12).Select(i => Obj("Get" + i, endless.end1.transform, false)).ToArray();
+        endless.GetValue = endless.Get.Select(g => Label("Value", g.transform)).ToArray();
+        endless.GetImg = Blanks<Image>(12);
+        endless.NewRcord = Obj("NewRecord", endless.end1.transform, false);
+        endless.PointsItem = Enumerable.Range(0, EndlessFloors).Select(i => new EDDate { Money = 100, Exp = 20, SmallBook = 0.5f, Diamond = 0.2f }).ToArray();
     }
 
     static class stagePrefabs

@@ -88,7 +88,7 @@ public static class Program
         string line = new string(' ', depth * 2) + t.name;
         if (label != null && label.text.Length > 0) line += ": " + label.text;
         else if (image != null && image.fillAmount < 1) line += ": " + Math.Round(image.fillAmount * 100) + "%";
-        bool own = line.Contains(": ") || t.gameObject.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c.gameObject == t.gameObject && c.GetType().Assembly == typeof(Program).Assembly);
+        bool own = line.Contains(": ") || !t.name.Contains("(Clone)") && t.gameObject.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c.gameObject == t.gameObject && c.GetType().Assembly == typeof(Program).Assembly);
         var children = new System.Text.StringBuilder();
         bool any = false;
         foreach (Transform child in t) any |= Show(child, depth + 1, children);

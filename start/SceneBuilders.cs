@@ -249,7 +249,10 @@ public static partial class SceneBuilders
         normal.tip = Label("Tip", normal.transform);
         normal.Stages = Labels(NormalInterface.MaxPoint, "Stage", normal.transform);
         normal.Bosses = Labels(NormalInterface.MaxPoint / 5, "Boss", normal.transform);
-        main.EndlessFace = Add<EndlessInterface>("Endless", menu, false).gameObject;
+        EndlessInterface endless = Add<EndlessInterface>("Endless", menu, false);
+        main.EndlessFace = endless.gameObject;
+        endless.TSurplusTimes = Label("Tries", endless.transform);
+        endless.BestSC = Label("Best", endless.transform);
         main.PVPFace = Add<PVPInterfaceManager>("PVP", menu, false).gameObject;
         main.PVPSetFace = Add<PvPFirstEnterSet>("PVPSet", menu, false).gameObject;
         ZhuFu_UIManager bless = Add<ZhuFu_UIManager>("Bless", menu, false);

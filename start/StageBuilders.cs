@@ -21,6 +21,28 @@ public static partial class SceneBuilders
             Engine.RegisterScene("Boss" + n, () => BuildStage(LevelType.KillBoss, 1, level));
         }
         Engine.RegisterScene("shiwan", () => BuildStage(LevelType.KillAll, 2, 5));
+        for (int floor = 1; floor <= EndlessFloors; floor++)
+        {
+            int f = floor;
+            Engine.RegisterScene("endless" + f, () => BuildEndless(f));
+        }
+    }
+
+    public const int EndlessFloors = 99;
+
+    /// <summary>
+    /// A floor of the endless run: one wave a floor, stronger floor by floor; when it is cleared
+    /// the door opens where the hero stands and takes it to the next floor.
+    /// </summary>
+    static void BuildEndless(int floor)
+    {
+        NpcWave npc = BuildStage(LevelType.KillAll, 1, floor);
+        PlayerManager.playmanager.isEndLess = true;
+        npc.door = Obj("Door", null, false);
+        npc.door.AddComponent<door>();
+        BoxCollider gate = npc.door.AddComponent<BoxCollider>();
+        gate.isTrigger = true;
+        gate.size = new Vector3(100, 10, 100);
     }
 
     /// <summary>
@@ -40,6 +62,7 @@ public static partial class SceneBuilders
         follow.MaxX = follow.MaxY = follow.MaxplayerPtX = follow.MaxplayerPtY = 1000;
 
         PlayerManager players = Add<PlayerManager>("PlayerManager");
+        PlayerManager.playmanager = players;
         players.BothPoint = Obj("BirthPoint").transform;
         players.cameraFollow = follow.gameObject;
         players.pets = stagePrefabs.Pets;

@@ -54,7 +54,7 @@ public class EDAccountFace : MonoBehaviour
     public static EDAccountFace self;
 
     /// <summary>
-    /// Static totals survive between screens; OnDisable sets them back to zero before the next run.
+    /// Static totals survive between screens; ButtSure sets them back to zero before the next run.
     /// </summary>
     public static int Exp;
     public static int Money;
@@ -303,6 +303,8 @@ public class EDAccountFace : MonoBehaviour
 
     public void ButtSure()
     {
+        // The run's totals are cleared once paid, not when a revive closes the screen mid-run.
+        BigBook = SmallBook = Money = Exp = Diamond = 0;
         SetDeathLog();
         this.gameObject.SetActive(false);
         LoadInterface.isExit = true;
@@ -334,7 +336,6 @@ public class EDAccountFace : MonoBehaviour
 
     private void OnDisable()
     {
-        BigBook = SmallBook = Money = Exp = Diamond = 0;
         for (int i = 0; i < Get.Length; i++)
             Get[i].gameObject.SetActive(false);
     }

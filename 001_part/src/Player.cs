@@ -124,6 +124,13 @@ public class Player : MonoBehaviour
             ATMData atm = Loading.atm[playType];
             SetAttribute(RolesManager.Instances.CalculateRoleAttribute(atm, RolesManager.Instances.QueryRole_WeaponID(atm.name), Loading.ReadLevel(atm.name)));
         }
+        // An endless run carries the hero's hp and mp from floor to floor.
+        if (PlayerManager.playmanager.isEndLess)
+        {
+            curHp = Mathf.Min(HP, PlayerPrefs.GetInt("Player" + playType, HP));
+            curMp = Mathf.Min(MP, PlayerPrefs.GetInt("PlayerMp" + playType, MP));
+            UpdateBar();
+        }
         starttime = Time.time;
         setIdle();
     }
@@ -484,6 +491,9 @@ public class Player : MonoBehaviour
         Data.GameRun = true;
     }
 
+    /// <summary>
+    /// The stage is won; in an endless run the hero goes on to the next floor instead.
+    /// </summary>
     public void playerWin()
     {
         if (_StateEnum == StateEnum.Win)
@@ -494,12 +504,23 @@ public class Player : MonoBehaviour
         automatic = false;
         invincible = true;
         Play("Win");
-        Invoke("Win", 2f);
+        Invoke(PlayerManager.playmanager.isEndLess ? "NextFloor" : "Win", 2f);
     }
 
     void Win()
     {
         UIManager.Self.GameWin();
+    }
+
+    void NextFloor()
+    {
+        PlayerPrefs.SetInt("Player" + playType, curHp);
+        PlayerPrefs.SetInt("PlayerMp" + playType, curMp);
+        int floor = int.Parse(LoadInterface.Names.Replace("endless", string.Empty)) + 1;
+        LoadInterface.Names = "endless" + floor;
+        FightUI.EndNum = "0*" + floor / 10 + "*" + floor % 10;
+        FightUI.fighUI.SetEImage();
+        UIManager.Self.LoadingUI.SetActive(true);
     }
 
     public void SetComboAdd()
