@@ -220,6 +220,18 @@ public static partial class SceneBuilders
         fail.SpecailThing = Add<Image>("Special", Obj("Frame", Obj("Specials", fail.Fail1.transform).transform).transform);
         ui.Fuhuoshi = Obj("ReviveStone", root, false);
 
+        // The arena: the rivals' fighters, the score a win adds, and the result screens.
+        arenaFighters = Enumerable.Range(0, 5).Select(i => RivalPrefab(i, ui, number, crit, miss, bar, orb)).ToArray();
+        ui.EnemyPlayHpSlider = Add<Image>("RivalHp", f);
+        ui.EnemyPlayMpSlider = Add<Image>("RivalMp", f);
+        fight.PVPUI = Obj("PVP", f, false);
+        fight.PVPVS = Obj("VS", f, false);
+        PVPSuccess pvpWin = Add<PVPSuccess>("PVPSuccess", root, false);
+        ui.PVPSuccessPanel = pvpWin.gameObject;
+        pvpWin.AddScore = Label("Score", pvpWin.transform);
+        pvpWin.AddMoney = Label("Gold", pvpWin.transform);
+        ui.PVPFailPanel = Add<PVPFail>("PVPFail", root, false).gameObject;
+
         // The result of an endless run.
         EDAccountFace endless = Add<EDAccountFace>("EndlessResult", root, false);
         ui.endlesSuccUI = endless.gameObject;
@@ -235,6 +247,94 @@ public static partial class SceneBuilders
         endless.GetImg = Blanks<Image>(12);
         endless.NewRcord = Obj("NewRecord", endless.end1.transform, false);
         endless.PointsItem = Enumerable.Range(0, EndlessFloors).Select(i => new EDDate { Money = 100, Exp = 20, SmallBook = 0.5f, Diamond = 0.2f }).ToArray();
+    }
+
+    /// <summary>The arena's screens in the main menu.</summary>
+    static void BuildArena(MainUI main, Transform menu)
+    {
+        PVPInterfaceManager pvp = Add<PVPInterfaceManager>("PVP", menu, false);
+        main.PVPFace = pvp.gameObject;
+        Transform a = pvp.transform;
+        pvp.NickName = Label("NickName", a);
+        pvp.Score = Label("Score", a);
+        pvp.Power = Label("Power", a);
+        pvp.ChallengeNum = Label("Challenges", a);
+        pvp.Rank = Label("Rank", a);
+        pvp.Rank.gameObject.AddComponent<NumberToImage>();
+        pvp.notInRank = Label("NotRanked", a, false).gameObject;
+        pvp.notInRank.GetComponent<Text>().text = "未入围";
+        pvp.PlayerHeadSprite = Blanks<Sprite>(10);
+        pvp.RoleHeadImage = Blanks<Image>(3);
+        pvp.RoleHeadSprite = Blanks<Sprite>(5);
+        pvp.SelectToPlayRolePanel = Obj("Team", a, false);
+        pvp.beSelect = Enumerable.Range(0, 5).Select(i => Obj("Chosen" + i, pvp.SelectToPlayRolePanel.transform, false)).ToArray();
+        pvp.NotHave = Blanks<GameObject>(5);
+        pvp.ProgressBra = Blanks<GameObject>(4);
+        pvp.HighLight = Blanks<GameObject>(4);
+        pvp.GotImage = Enumerable.Range(0, 4).Select(i => Obj("Got" + i, a, false)).ToArray();
+        pvp.EnemyRole = Enumerable.Range(0, 5).Select(i =>
+        {
+            Transform card = Obj("Opponent" + i, a).transform;
+            return new EnemyRoleInfo { HeadImage = Add<Image>("Head", card), Name = Label("Name", card), Score = Label("Score", card), Power = Label("Power", card), RoleHeadImage = Blanks<Image>(3) };
+        }).ToArray();
+        pvp.RankPanel = Obj("Ranks", a, false);
+        pvp.rankList = Enumerable.Range(0, 10).Select(i =>
+        {
+            Transform row = Obj("Rank" + (i + 1), pvp.RankPanel.transform).transform;
+            return new RankListInfo { Name = Label("Name", row), Power = Label("Power", row) };
+        }).ToArray();
+        pvp.rankAward = new[]
+        {
+            new RankAwardInfo { DownEdge = 1, UpEdge = 1, Diamond = 200, Gold = 20000 },
+            new RankAwardInfo { DownEdge = 2, UpEdge = 3, Diamond = 100, Gold = 10000 },
+            new RankAwardInfo { DownEdge = 4, UpEdge = 10, Diamond = 50, Gold = 5000 },
+            new RankAwardInfo { DownEdge = 11, UpEdge = 9999, Diamond = 10, Gold = 2000 },
+            new RankAwardInfo { DownEdge = 10000, UpEdge = int.MaxValue, Diamond = 0, Gold = 500 },
+        };
+        pvp.Ranking = Label("Ranking", pvp.RankPanel.transform);
+        pvp.DiamondNum = Label("Diamonds", pvp.RankPanel.transform);
+        pvp.GoldNum = Label("Gold", pvp.RankPanel.transform);
+        pvp.BtnGet = Obj("Get", pvp.RankPanel.transform);
+        pvp.Geted = Obj("Got", pvp.RankPanel.transform, false);
+        pvp.buyCNPanel = Obj("BuyChallenges", a, false);
+        pvp.TipsOfBuyAoteman = Obj("BuyHero", a, false);
+
+        PvPFirstEnterSet set = Add<PvPFirstEnterSet>("PVPSet", menu, false);
+        main.PVPSetFace = set.gameObject;
+        Transform f = set.transform;
+        set.SelectHeadImagePanel = Obj("Avatar", f, false);
+        set.SetNickNmaePanel = Obj("NickName", f, false);
+        set.InputNickName = set.SetNickNmaePanel.AddComponent<InputField>();
+        set.SelectToPlayRolePanel = Obj("Team", f, false);
+        set.beSelect = Enumerable.Range(0, 5).Select(i => Obj("Chosen" + i, set.SelectToPlayRolePanel.transform, false)).ToArray();
+        set.NotHave = Blanks<GameObject>(5);
+        set.HeadSprite = Blanks<Sprite>(10);
+        set.TipsOfBuyAoteman = Obj("BuyHero", f, false);
+        main.Top_downFace = Obj("TopDown", menu);
+    }
+
+    static GameObject[] arenaFighters;
+
+    /// <summary>The fighter of a rival's hero i: an enemy that fights with the rival's stats and weapon.</summary>
+    static GameObject RivalPrefab(int i, UIManager ui, GameObject number, GameObject crit, GameObject miss, GameObject bar, GameObject orb)
+    {
+        GameObject prefab = EnemyPrefab("Rival" + i, EnemyType.BattlePlayer, 1, 1, ui, number, crit, miss, bar, orb);
+        Enemy rival = prefab.GetComponent<Enemy>();
+        rival.weaponLeft = Blanks<GameObject>(30);
+        rival.weaponRight = Blanks<GameObject>(30);
+        rival.skills = Blanks<Enemy.Skill>(1);
+        Enemy.Skill skill = rival.skills[0];
+        skill.skillcd = 6;
+        skill.mp = 10;
+        skill.canSkill = 6;
+        skill.distance = 5;
+        skill.angle = 90;
+        skill.skillDamageBase = 2;
+        skill.force = 10;
+        skill.fireAnima = 0.3f;
+        skill.damageAnima = 0.5f;
+        skill.endAnima = 1;
+        return prefab;
     }
 
     static class stagePrefabs

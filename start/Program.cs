@@ -33,7 +33,8 @@ public static class Program
 
     /// <summary>
     /// Runs one typed command: "wait S" runs S seconds of game time, "show" prints the screen,
-    /// "click Name" taps the button of the active object of that name,
+    /// "click Name" taps the button of the active object of that name, "input Name text" types
+    /// into its input field,
     /// "Type.Method args" calls that public method on the active object of that type, as a tap
     /// on the button wired to it, and runs a frame after it.
     /// </summary>
@@ -43,6 +44,7 @@ public static class Program
         if (words[0] == "wait") { Engine.RunSeconds(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); return; }
         if (words[0] == "show") { Console.Write(Show()); return; }
         if (words[0] == "click") { Click(line.Substring(6).Trim()); return; }
+        if (words[0] == "input") { Input(words[1], string.Join(" ", words.Skip(2))); return; }
         string[] target = words[0].Split('.');
         if (target.Length != 2) throw new ArgumentException("unknown command: " + line);
         Type type = typeof(Program).Assembly.GetType(target[0]) ?? throw new ArgumentException("no type " + target[0]);
@@ -56,6 +58,14 @@ public static class Program
             .ToArray();
         method.Invoke(obj, arguments);
         Engine.Step();
+    }
+
+    /// <summary>Types the text into the input field of the active object of that name.</summary>
+    static void Input(string name, string text)
+    {
+        GameObject target = Engine.Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? throw new ArgumentException("no active " + name);
+        UnityEngine.UI.InputField field = target.GetComponent<UnityEngine.UI.InputField>() ?? throw new ArgumentException(name + " has no input field");
+        field.text = text;
     }
 
     /// <summary>A tap on the button of the active object of that name (a button with no handler of its own in the code).</summary>

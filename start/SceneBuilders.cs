@@ -91,7 +91,8 @@ public static partial class SceneBuilders
         gems.StoneLv = Blanks<Sprite>(10);
         gems.StoneLvUpExp = new[] { 100, 300, 600, 1000, 1500, 2100, 2800, 3600, 4500 };
         SnowManager snow = Add<SnowManager>("SnowManager", managers);
-        Add<PVPDataManager>("PVPDataManager", managers);
+        PVPDataManager arena = Add<PVPDataManager>("PVPDataManager", managers);
+        Add<SendPlayerData>("SendPlayerData", managers);
         AudioManager audio = Add<AudioManager>("AudioManager", managers);
         audio.Bgm = audio.gameObject.AddComponent<AudioSource>();
         audio.Bgm.loop = true;
@@ -253,8 +254,7 @@ public static partial class SceneBuilders
         main.EndlessFace = endless.gameObject;
         endless.TSurplusTimes = Label("Tries", endless.transform);
         endless.BestSC = Label("Best", endless.transform);
-        main.PVPFace = Add<PVPInterfaceManager>("PVP", menu, false).gameObject;
-        main.PVPSetFace = Add<PvPFirstEnterSet>("PVPSet", menu, false).gameObject;
+        BuildArena(main, menu);
         ZhuFu_UIManager bless = Add<ZhuFu_UIManager>("Bless", menu, false);
         main.BlessPanel = bless.gameObject;
         bless.BlessButton = Enumerable.Range(0, 5).Select(i => Add<Button>("Bless" + i, bless.transform)).ToArray();
@@ -304,6 +304,9 @@ public static partial class SceneBuilders
         day.Get_get = day.Get.transform;
 
         BuildFight(ui, root, data);
+        arena.BattPlay = arenaFighters;
+        arena.WinTimesAddPower = 0.1f;
+        arena.ScoreOfWin = new[] { 0, 10, 9, 8, 7, 6, 5, 5, 4, 4, 3, 3, 3, 2, 2, 2, 2, 1, 1, 1, 1 };
         SettingInterface setting = Add<SettingInterface>("Setting", root, false);
         ui.SettingFace = setting.gameObject;
 

@@ -21,6 +21,8 @@ public static partial class SceneBuilders
             Engine.RegisterScene("Boss" + n, () => BuildStage(LevelType.KillBoss, 1, level));
         }
         Engine.RegisterScene("shiwan", () => BuildStage(LevelType.KillAll, 2, 5));
+        // The arena fight: NpcWave sends the rival's heroes one by one.
+        Engine.RegisterScene("PVP", () => BuildStage(LevelType.KillAll, 1, 1).isPvPModal = true);
         for (int floor = 1; floor <= EndlessFloors; floor++)
         {
             int f = floor;

@@ -67,6 +67,7 @@ public class PVPSuccess : MonoBehaviour
 	}
 	public void BtnExit()
 	{
+		PVPInterfaceManager.isPvP = false;
 		///////关闭胜利界面
 		this.gameObject.SetActive(false);
 		//加载界面

@@ -164,15 +164,12 @@ public class Player : MonoBehaviour
     }
 
     /// <summary>
-    /// The arena fighter takes the stats of the player's own arena team member it stands for.
+    /// An arena fighter takes the stats of the player's arena team member at that index of
+    /// RolesManager.MyPVPRoleInfo; the fighter on the field is always the first.
     /// </summary>
     public void PvPDataInstatiate(int index)
     {
-        roleInfo_ role = RolesManager.MyPVPRoleInfo.Find(r => r.id == playType);
-        if (role == null)
-        {
-            return;
-        }
+        roleInfo_ role = RolesManager.MyPVPRoleInfo[index];
         ATMData a = new ATMData();
         a.hp = role.hp;
         a.mp = role.mp;
@@ -476,8 +473,19 @@ public class Player : MonoBehaviour
         Invoke("Fail", 1.5f);
     }
 
+    /// <summary>
+    /// In the arena the next hero of the team takes the fallen one's place; the fight is lost
+    /// when none is left.
+    /// </summary>
     void Fail()
     {
+        if (PVPInterfaceManager.isPvP && PlayerManager.havaRoles.Count > 0)
+        {
+            RolesManager.MyPVPRoleInfo.RemoveAt(0);
+            FightUI.fighUI.UpdatePVPUI(true);
+            PlayerManager.playmanager.InstatiatePvPRole(PlayerManager.havaRoles[0]);
+            return;
+        }
         UIManager.Self.GameFail();
     }
 

@@ -20,10 +20,11 @@ namespace Game.Tests
             Assert.Equal("endless1", Application.loadedLevelName);
             Assert.True(PlayerManager.playmanager.isEndLess);
             Assert.Equal(1, PlayerPrefs.GetInt("SurplusTimes"));
+            Hero.playcoins = 30;
             Fight(() => Application.loadedLevelName == "endless2", 60);
             Assert.Equal("endless2", Application.loadedLevelName);
             int coins = EDAccountFace.Money;
-            Assert.True(coins > 0);
+            Assert.True(coins >= 30);
 
             GoodsManager.Instances.AddGoods(GoodsName.ReLiveStone, 1);
             Engine.RunSeconds(1);

@@ -66,7 +66,7 @@ namespace Game.Tests
 
         protected static T Active<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Engine.Reset();
             if (File.Exists(PrefsFile)) File.Delete(PrefsFile);

@@ -1,0 +1,170 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The arena, with the time page's stand-in on this machine.</summary>
+    public abstract class ArenaTest : BattleTest
+    {
+        WebStandIn web;
+
+        /// <summary>The time page's stand-in, its date moved by the given days.</summary>
+        protected void StartWeb(int daysOff = 0)
+        {
+            web = new WebStandIn("http://127.0.0.1:8191/", TimeSpan.FromDays(daysOff));
+            Environment.SetEnvironmentVariable("UNITY_WWW_HOST", "http://127.0.0.1:8191");
+        }
+
+        /// <summary>A first entry: avatar 3, nickname Hero, the first hero in the team.</summary>
+        protected void EnterArena()
+        {
+            if (web == null) StartWeb();
+            OpenMenu();
+            Type("FigureInterface.BtnPVP");
+            Type("PvPFirstEnterSet.BtnSelectHeadImage 3");
+            Type("input NickName Hero");
+            Type("PvPFirstEnterSet.BtnSureNickName");
+            Engine.RunSeconds(0.2f);
+            Type("PvPFirstEnterSet.BtnSelectRole 0");
+            Type("PvPFirstEnterSet.BtnExitSelectRolePanel");
+            Engine.RunSeconds(0.2f);
+        }
+
+        public override void Dispose()
+        {
+            Environment.SetEnvironmentVariable("UNITY_WWW_HOST", null);
+            web?.Dispose();
+            base.Dispose();
+        }
+    }
+
+    public class ArenaEntryTests : ArenaTest
+    {
+        [Fact]
+        public void A_first_entry_saves_avatar_nickname_and_team_and_lists_the_servers_opponents()
+        {
+            EnterArena();
+            Assert.Equal(3, PlayerPrefs.GetInt("PlayerIcon"));
+            Assert.Equal("Hero", WWW.UnEscapeURL(PlayerPrefs.GetString("PlayerNickName")));
+            Assert.Equal(1, PlayerPrefs.GetInt("PVPFirstEnter"));
+            Assert.Equal(0, RolesManager.Instances.QueryRolePVPToPlay(0));
+            Assert.True(MainUI.self.PVPFace.activeSelf);
+            Assert.Equal("雷霆", PVPDataManager.Instances.UserList[0].nickname);
+            Assert.Equal("雷霆", PVPInterfaceManager.Instances.EnemyRole[0].Name.text);
+            Assert.Equal("5", PVPInterfaceManager.Instances.ChallengeNum.text);
+        }
+
+        [Fact]
+        public void A_banned_nickname_is_refused()
+        {
+            StartWeb();
+            OpenMenu();
+            Type("FigureInterface.BtnPVP");
+            Type("PvPFirstEnterSet.BtnSelectHeadImage 1");
+            Type("input NickName admin");
+            Type("PvPFirstEnterSet.BtnSureNickName");
+            Engine.RunSeconds(0.2f);
+            Assert.Equal("", PlayerPrefs.GetString("PlayerNickName"));
+            Assert.True(PvPFirstEnterSet.Instances.SetNickNmaePanel.activeSelf);
+        }
+    }
+
+    public class ChallengeTests : ArenaTest
+    {
+        [Fact]
+        public void A_won_challenge_fights_the_rivals_team_adds_score_and_gold_and_ranks_the_player()
+        {
+            StartWeb();
+            PlayerPrefs.SetString("isVip", "true");
+            PlayerPrefs.SetInt("迪迦level", 30);
+            PlayerPrefs.SetString("迪迦isBuy", "True");
+            EnterArena();
+            int weakest = 0;
+            for (int i = 1; i < 5; i++) if (PVPDataManager.Instances.UserList[i].power < PVPDataManager.Instances.UserList[weakest].power) weakest = i;
+            Type("PVPInterfaceManager.Challenge " + weakest);
+            Engine.RunSeconds(1);
+            Assert.Equal("PVP", Application.loadedLevelName);
+            Assert.True(PVPInterfaceManager.isPvP);
+            Assert.Equal(RolesManager.Instances.CalculateRoleAttribute(PVPDataManager.roleInfo[0]).hp, PVPDataManager.roleInfo[0].hp);
+            Assert.Equal(4, PlayerPrefs.GetInt("PVPChallengeNum"));
+            int gold = GoodsManager.Gold;
+            Engine.RunSeconds(4);
+            Type("FightUI.autoPlay");
+            for (int i = 0; i < 90 && !UIManager.Self.PVPSuccessPanel.activeSelf; i++) Engine.RunSeconds(1);
+            Assert.True(UIManager.Self.PVPSuccessPanel.activeSelf);
+            Assert.Equal(gold + PVPDataManager.Instances.UserList[weakest].power / 1000 + 200, GoodsManager.Gold);
+
+            Type("PVPSuccess.BtnExit");
+            Assert.False(PVPInterfaceManager.isPvP);
+            Engine.RunSeconds(1);
+            Type("FigureInterface.BtnPVP");
+            Engine.RunSeconds(0.2f);
+            Assert.Equal("10", PVPInterfaceManager.Instances.Score.text);
+            Type("PVPInterfaceManager.OpenRankAward");
+            Engine.RunSeconds(0.2f);
+            // Twelve rivals hold 10 to 120; the player's 10 ranks after the one it ties with.
+            Assert.Equal(13, PVPDataManager.myRank);
+            Assert.Equal("11-9999", PVPInterfaceManager.Instances.Ranking.text);
+            Assert.Equal("雷霆", PVPInterfaceManager.Instances.rankList[0].Name.text);
+        }
+
+        [Fact]
+        public void A_wrong_date_refuses_the_challenge()
+        {
+            StartWeb(daysOff: -1);
+            EnterArena();
+            Type("PVPInterfaceManager.Challenge 0");
+            Engine.RunSeconds(1);
+            Assert.Equal("UIScene", Application.loadedLevelName);
+            Assert.Equal(5, PlayerPrefs.GetInt("PVPChallengeNum"));
+        }
+    }
+
+    public class ArenaRuleTests : ArenaTest
+    {
+        [Fact]
+        public void The_daily_tries_and_rewards_come_back_on_a_new_day_only()
+        {
+            OpenMenu();
+            PVPDataManager data = PVPDataManager.Instances;
+            MainUI.self.PVPFace.SetActive(true);
+            data.FreeChallengeNum("20261213");
+            data.DecChallengeNum();
+            data.RecordGot(1);
+            data.ReceiveRankAward();
+            data.FreeChallengeNum("20261213");
+            Assert.Equal(4, data.QueryChallengeNum());
+            Assert.True(data.QueryGot(1));
+            Assert.False(data.QueryCanRecive());
+            data.FreeChallengeNum("20261214");
+            Assert.Equal(5, data.QueryChallengeNum());
+            Assert.False(data.QueryGot(1));
+            Assert.True(data.QueryCanRecive());
+        }
+
+        [Fact]
+        public void The_rank_reward_follows_the_band_the_rank_falls_in()
+        {
+            OpenMenu();
+            MainUI.self.PVPFace.SetActive(true);
+            PVPInterfaceManager arena = PVPInterfaceManager.Instances;
+            for (int i = 0; i < PVPDataManager.Instances.RankList.Length; i++)
+                PVPDataManager.Instances.RankList[i] = new EnemyPlayerData { Rank = i + 1, nickname = "p" + i };
+            int[] ranks = { 1, 3, 4, 10, 11, 10000 };
+            string[] bands = { "1-1", "2-3", "4-10", "4-10", "11-9999", "未入围" };
+            for (int i = 0; i < ranks.Length; i++)
+            {
+                PVPDataManager.myRank = ranks[i];
+                arena.InitRankList();
+                Assert.Equal(bands[i], arena.Ranking.text);
+            }
+            Assert.Equal("x500", arena.GoldNum.text);
+            arena.BtnGetRankAward();
+            Assert.False(PVPDataManager.Instances.QueryCanRecive());
+            int gold = GoodsManager.Gold;
+            arena.BtnGetRankAward();
+            Assert.Equal(gold, GoodsManager.Gold);
+        }
+    }
+}
