@@ -99,9 +99,9 @@ public static partial class SceneBuilders
         audio.Bgm.clip = audio.guiBGM;
         Add<StandardTime>("StandardTime", managers);
         Add<RotateCard>("RotateCard", managers);
-        Add<DeadGiftBoxDataManager>("DeadGiftBoxDataManager", managers);
-        Add<DoubleGiftBoxDataManager>("DoubleGiftBoxDataManager", managers);
-        Add<ShowGiftsBoxManager>("ShowGiftsBoxManager", managers);
+        DeadGiftBoxDataManager deadGift = Add<DeadGiftBoxDataManager>("DeadGiftBoxDataManager", managers);
+        DoubleGiftBoxDataManager doubleGift = Add<DoubleGiftBoxDataManager>("DoubleGiftBoxDataManager", managers);
+        ShowGiftsBoxManager gifts = Add<ShowGiftsBoxManager>("ShowGiftsBoxManager", managers);
         Add<SanLiuLing>("SanLiuLing", managers);
 
         // The UI, kept from scene to scene.
@@ -111,6 +111,10 @@ public static partial class SceneBuilders
         Transform root = ui.transform;
         prefabs = Obj("Prefabs", root, false).transform;
         Data data = Add<Data>("Data", managers);
+        // The next map package, on the web stand-in's default address on this machine.
+        data.address = "http://localhost:8190/map.unity3d";
+        data.curVersion = 1;
+        data.nextVersion = 2;
         data.UiPool = Add<Pool>("UiPool", root);
         TipsWindow tips = Add<TipsWindow>("TipsWindow", root);
         tips.gameTips = Prefab("gameTips", data.UiPool);
@@ -248,6 +252,7 @@ public static partial class SceneBuilders
         NormalInterface normal = Add<NormalInterface>("Normal", menu, false);
         main.NormalFace = normal.gameObject;
         normal.tip = Label("Tip", normal.transform);
+        normal.update = Add<DownLoadMap>("MapUpdate", normal.transform, false);
         normal.Stages = Labels(NormalInterface.MaxPoint, "Stage", normal.transform);
         normal.Bosses = Labels(NormalInterface.MaxPoint / 5, "Boss", normal.transform);
         EndlessInterface endless = Add<EndlessInterface>("Endless", menu, false);
@@ -317,11 +322,41 @@ public static partial class SceneBuilders
         GetWindow get = Add<GetWindow>("GetWindow", root, false);
         ui.GetWindow = get.gameObject;
         get.GetS = Blanks<GameObject>(67);
-        ui.VIPFace = Add<VIPInterface>("VIP", root, false).gameObject;
-        ui.SuperGift = Add<SuperGiftFace>("SuperGift", root, false).gameObject;
-        ui.WeaponGift = Add<WeaponsGift>("WeaponGift", root, false).gameObject;
-        ui.FBPanel = Add<FBInterface>("FirstBuy", root, false).gameObject;
+        VIPInterface vip = Add<VIPInterface>("VIP", root, false);
+        ui.VIPFace = vip.gameObject;
+        vip.BtnBuy = Obj("Buy", vip.transform);
+        vip.Owned = Label("Owned", vip.transform).gameObject;
+        vip.Owned.GetComponent<Text>().text = "至尊VIP已开通";
+        SuperGiftFace superGift = Add<SuperGiftFace>("SuperGift", root, false);
+        ui.SuperGift = superGift.gameObject;
+        superGift.BuyChild = Blanks<GameObject>(2);
+        superGift.gameObject.AddComponent<AudioSource>().clip = new AudioClip();
+        superGift.gameObject.AddComponent<DoSth>();
+        WeaponsGift weaponGift = Add<WeaponsGift>("WeaponGift", root, false);
+        ui.WeaponGift = weaponGift.gameObject;
+        weaponGift.BuyChild = Blanks<GameObject>(2);
+        weaponGift.gameObject.AddComponent<AudioSource>().clip = new AudioClip();
+        FBInterface firstBuy = Add<FBInterface>("FirstBuy", root, false);
+        ui.FBPanel = firstBuy.gameObject;
+        firstBuy.BuyChild = Blanks<GameObject>(2);
+        firstBuy.gameObject.AddComponent<AudioSource>().clip = new AudioClip();
         ui.BarGiftPanel = Add<bargainGiftface>("BargainGift", root, false).gameObject;
+        gifts.GiftsBoxs = new[] { ui.VIPFace, ui.SuperGift, ui.WeaponGift, ui.FBPanel };
+        DoubleGiftBoxUI doubleBox = Add<DoubleGiftBoxUI>("DoubleGift", root, false);
+        doubleGift.DoubleGiftBoxUI = doubleBox.gameObject;
+        doubleBox.Gift1 = Obj("Gift1", doubleBox.transform, false);
+        doubleBox.Gift2 = Obj("Gift2", doubleBox.transform, false);
+        doubleBox.Gift3 = Obj("Gift3", doubleBox.transform, false);
+        doubleBox.ExitButton = Obj("Exit", doubleBox.transform, false);
+        DeadGiftBoxUI deadBox = Add<DeadGiftBoxUI>("DeadGift", root, false);
+        deadGift.deadGiftBoxUI = deadBox.gameObject;
+        deadBox.totalTime = 10;
+        deadBox.redHreat = Add<Image>("Heart", deadBox.transform);
+        deadBox.progressLine = Add<Image>("Time", deadBox.transform);
+        deadBox.timesNumImage = Blanks<Image>(2);
+        deadBox.timesNumSprite = Blanks<Sprite>(10);
+        deadBox.ClickButton = Obj("Click", deadBox.transform);
+        deadBox.BuyButton = Obj("Buy", deadBox.transform, false);
         Teach teach = Add<Teach>("Teach", root, false);
         ui.Teach = teach.gameObject;
         teach.Step = Blanks<TeachStep>(45);

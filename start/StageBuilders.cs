@@ -13,7 +13,13 @@ public static partial class SceneBuilders
             int p = point;
             // Stage 3 of each chapter is an escort stage.
             LevelType type = (p - 1) % 10 == 2 ? LevelType.SaveGuarder : LevelType.KillAll;
-            Engine.RegisterScene(NormalInterface.SceneName(p), () => BuildStage(type, 2 + (p - 1) / 10, 1 + (p - 1) / 5));
+            Engine.RegisterScene(NormalInterface.SceneName(p), () =>
+            {
+                BuildStage(type, 2 + (p - 1) / 10, 1 + (p - 1) / 5);
+                // The chapters after the first are in the downloaded map package.
+                if (p > 10 && PlayerPrefs.GetInt("curVersion") >= Data.Self.nextVersion)
+                    Add<DownloadPrefab>("Map").PathURL = Data.Self.address;
+            });
         }
         for (int n = 1; n <= NormalInterface.MaxPoint / 5; n++)
         {

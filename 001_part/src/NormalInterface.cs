@@ -20,6 +20,7 @@ public class NormalInterface : MonoBehaviour
     public const int MaxPoint = 40;
     public const int BossTimes = 3;//每日Boss挑战次数
     public Text tip;
+    public DownLoadMap update;//地图更新
     public int[] chanllengeTimes = new int[MaxPoint + 1];
     public Text[] Stages;
     public Text[] Bosses;
@@ -45,6 +46,12 @@ public class NormalInterface : MonoBehaviour
         }
         PlayerPrefs.SetInt("chanllengeDay", DateTime.Today.DayOfYear);
         tip.text = string.Empty;
+        // The next map package is downloaded while its version is not yet recorded.
+        if (PlayerPrefs.GetInt("curVersion") < Data.Self.nextVersion)
+        {
+            tip.gameObject.SetActive(true);
+            update.gameObject.SetActive(true);
+        }
         for (int i = 0; i < Stages.Length; i++)
         {
             Stages[i].gameObject.SetActive(i + 1 <= PassPoint + 1);

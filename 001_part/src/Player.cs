@@ -361,7 +361,8 @@ public class Player : MonoBehaviour
         {
             Vector3 dir = enemy.ThisTF.position - ThisTF.position;
             dir.y = 0;
-            if (GetDistanceDisBody(enemy.ThisTF, enemy.BodyRadius) <= attack.Distance && Vector3.Angle(ThisTF.forward, dir) <= attack.Angle)
+            // An enemy in front within reach is hit, and one close enough to touch from any side.
+            if (GetDistanceDisBody(enemy.ThisTF, enemy.BodyRadius) <= attack.Distance && (dir.magnitude < 1f || Vector3.Angle(ThisTF.forward, dir) <= attack.Angle))
             {
                 enemy.SetReceiveAttack(attack.damage, dir.normalized * attack.Force, EnemyHurtType.normalHurt, curAttack, true);
             }

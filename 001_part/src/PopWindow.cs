@@ -1366,6 +1366,7 @@ public class PopWindow : MonoBehaviour
                     PlayerPrefs.SetInt("BlueBook", PlayerPrefs.GetInt("BlueBook") + 1);
                     PlayerPrefs.SetInt("BigBook", PlayerPrefs.GetInt("BigBook") + 1);
                     PlayerPrefs.SetInt("Diamond", PlayerPrefs.GetInt("Diamond") + 40);
+                    GoodsManager.Instances.LoadGoods();
                     TopInterface.Instance.UpdateDiamond();
                     _ChargeLog.consumeItem = "1_64_0_0_"+ FigureInterface.AtmLevel.ToString() + "_-9999";
                     _ChargeLog.uiPos = 47;
@@ -1384,6 +1385,7 @@ public class PopWindow : MonoBehaviour
                     PlayerPrefs.SetInt("SmallBook",  PlayerPrefs.GetInt("SmallBook") + 5);
                     PlayerPrefs.SetInt("WeaponStone", PlayerPrefs.GetInt("WeaponStone") + 5);
                     PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + 10000);
+                    GoodsManager.Instances.LoadGoods();
                     Loading.SaveIsBuy("能量双刃", true);
                     PlayerPrefs.SetString("isShouchong", "true");
                     TopInterface.Instance.UpdateGold();
@@ -1407,6 +1409,7 @@ public class PopWindow : MonoBehaviour
                     PlayerPrefs.SetInt("SmallBook", PlayerPrefs.GetInt("SmallBook") + 5);
                     PlayerPrefs.SetInt("WeaponStone", PlayerPrefs.GetInt("WeaponStone") + 5);
                     PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + 10000);
+                    GoodsManager.Instances.LoadGoods();
                     Loading.SaveIsBuy("能量双刃", true);
                     PlayerPrefs.SetString("isShouchong", "true");
                     TopInterface.Instance.UpdateGold();

@@ -458,6 +458,7 @@ public class DoubleGiftBoxUI : MonoBehaviour
     {
         PlayerPrefs.SetInt("WeaponStone", PlayerPrefs.GetInt("WeaponStone") + 1);
         PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + 100);
+        GoodsManager.Instances.LoadGoods();
 
         if (TopInterface.self)
         {
@@ -487,6 +488,7 @@ public class DoubleGiftBoxUI : MonoBehaviour
     {
         PlayerPrefs.SetInt("Diamond", PlayerPrefs.GetInt("Diamond") + 1);
         PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + 100);
+        GoodsManager.Instances.LoadGoods();
 
 
         if (TopInterface.self)

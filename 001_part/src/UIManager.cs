@@ -486,8 +486,10 @@ public class UIManager : MonoBehaviour
     public void clickGift()
     {
         PaymentSDK.getInstance.setMobileNet();
-        // Each click grants 100 gold, added to the stored "Gold" value.
+        // Each click grants 100 gold, added to the stored "Gold" value, which GoodsManager then
+        // reads back.
         PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + 100);
+        GoodsManager.Instances.LoadGoods();
         StartCoroutine(init());
         onIntenetGift.SetActive(false);
     }

@@ -70,9 +70,20 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Runs one frame.</summary>
+        static readonly System.Diagnostics.Stopwatch frameClock = System.Diagnostics.Stopwatch.StartNew();
+
+        /// <summary>
+        /// Runs one frame. Frames run as fast as they can, but in step with the wall clock while
+        /// a WWW request is under way, as on a device.
+        /// </summary>
         public static void Step()
         {
+            if (WWW.Pending > 0)
+            {
+                double left = FrameTime * 1000 - frameClock.Elapsed.TotalMilliseconds;
+                if (left > 0) System.Threading.Thread.Sleep((int)Math.Ceiling(left));
+            }
+            frameClock.Restart();
             Time.Advance();
             foreach (Action a in TakePosted()) Safe(a, "posted");
             List<Component> live = Live();

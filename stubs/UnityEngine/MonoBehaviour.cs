@@ -32,8 +32,17 @@ namespace UnityEngine
             stack.Push(routine);
         }
 
-        /// <summary>Runs until the next yield whose wait is not over; false once finished.</summary>
+        /// <summary>
+        /// Runs until the next yield whose wait is not over. An exception ends the coroutine and
+        /// is logged, as in Unity.
+        /// </summary>
         internal void Step()
+        {
+            try { Run(); }
+            catch (Exception e) { done = true; Debug.LogException(e); }
+        }
+
+        void Run()
         {
             if (done || lastFrame == Time.frameCount) return;
             if (Time.time < waitUntil) return;

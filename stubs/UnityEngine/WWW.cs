@@ -13,6 +13,9 @@ namespace UnityEngine
     public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        static int pending;
+        /// <summary>Requests not yet answered.</summary>
+        internal static int Pending { get { return pending; } }
         readonly Task task;
         byte[] data;
         string failure;
@@ -20,6 +23,7 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = url;
+            System.Threading.Interlocked.Increment(ref pending);
             task = Fetch(Redirect(url));
         }
 
@@ -45,6 +49,7 @@ namespace UnityEngine
                 }
             }
             catch (Exception e) { failure = e.InnerException?.Message ?? e.Message; }
+            finally { System.Threading.Interlocked.Decrement(ref pending); }
         }
 
         public bool isDone { get { return task.IsCompleted; } }

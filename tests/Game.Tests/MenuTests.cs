@@ -11,6 +11,8 @@ namespace Game.Tests
         {
             PlayerPrefs.SetInt("isFirst", 1);
             PlayerPrefs.SetInt("PlayTimes", 130);
+            // The map package is taken as downloaded, so the stage select does not fetch it.
+            PlayerPrefs.SetInt("curVersion", 2);
             StartGame();
             GoodsManager.Instances.AddGoods(GoodsName.Gold, gold - GoodsManager.Gold);
             GoodsManager.Instances.AddGoods(GoodsName.Diamond, diamonds - GoodsManager.Diamond);
@@ -34,7 +36,11 @@ namespace Game.Tests
             Assert.True(UIManager.Self.PopWindow.activeSelf);
             Assert.Equal(103, PopWindow.PayPoint);
 
-            Assert.False(TopInterface.self.UseDiamond(2000));
+            Assert.False(TopInterface.self.UseDiamond(900));
+            Assert.Equal(103, PopWindow.PayPoint);
+            Assert.False(TopInterface.self.UseDiamond(901));
+            Assert.Equal(104, PopWindow.PayPoint);
+            Assert.False(TopInterface.self.UseDiamond(1701));
             Assert.Equal(105, PopWindow.PayPoint);
         }
 
