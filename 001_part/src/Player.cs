@@ -261,9 +261,16 @@ public class Player : MonoBehaviour
                 return;
         }
         Vector3 move = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical"));
+        Vector3 toGuide = guideTargetvector - ThisTF.position;
+        toGuide.y = 0;
         if (move != Vector3.zero)
         {
             Move(move);
+        }
+        else if (playclick == clickEnum.guidePoint && toGuide.magnitude > 0.2f)
+        {
+            // In the intro the hero walks to the guide point that was clicked.
+            Move(toGuide);
         }
         else if (automatic)
         {
@@ -388,12 +395,18 @@ public class Player : MonoBehaviour
         SkillClass s = _playSkill[skill];
         if (s.curCDtime < s.skillCD)
         {
-            FightUI.fighUI.NotReady();
+            if (FightUI.fighUI)
+            {
+                FightUI.fighUI.NotReady();
+            }
             return;
         }
         CurSkillI = skill;
         s.curCDtime = 0;
-        FightUI.fighUI.SetFalse(skill);
+        if (FightUI.fighUI)
+        {
+            FightUI.fighUI.SetFalse(skill);
+        }
         _StateEnum = StateEnum.Skill;
         stateTime = s.time;
         Play("Skill" + skill);
