@@ -15,7 +15,7 @@ public static partial class SceneBuilders
     {
         Engine.RegisterScene(First, BuildUIScene);
         Engine.RegisterScene("kong", () => { });
-        Engine.RegisterScene("GuiderScene", () => { });
+        Engine.RegisterScene("GuiderScene", BuildGuide);
         RegisterStages();
     }
 
@@ -361,5 +361,11 @@ public static partial class SceneBuilders
         ui.Teach = teach.gameObject;
         teach.Step = Blanks<TeachStep>(45);
         teach.MeiziWords = Label("Words", teach.transform);
+
+        // The intro's tips over its guide points, and the pictures shown as it ends.
+        GuideUI guide = Add<GuideUI>("GuideTips", root, false);
+        ui.GuideUI = guide.gameObject;
+        guide.guideTips = Enumerable.Range(0, 3).Select(i => Obj("Tip" + i, guide.transform, false)).ToArray();
+        ui.animatests = Blanks<GameObject>(5);
     }
 }

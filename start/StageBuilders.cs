@@ -117,4 +117,66 @@ public static partial class SceneBuilders
         }
         return npc;
     }
+
+    /// <summary>
+    /// The intro: six pictures, each with a line of dialogue, around the first fight. In the fight
+    /// the guide points lead the hero: walk to the first, beat the enemies at the second with a
+    /// skill, and the third fades back to the main menu.
+    /// </summary>
+    static void BuildGuide()
+    {
+        // A first run has not opened the hero screen, which sets the hero that fights.
+        if (FigureInterface.CurrAtm.id == 0)
+            FigureInterface.CurrAtm = RolesManager.Instances.CalculateRoleAttribute(Loading.atm[0], 0, Loading.ReadLevel(Loading.atm[0].name));
+        var before = Engine.Roots().ToList();
+        NpcWave npc = BuildStage(LevelType.Newerguide, 0, 1);
+        GameObject level = Obj("Level", null, false);
+        foreach (GameObject go in Engine.Roots().Except(before).Where(g => g != level).ToList())
+            go.transform.SetParent(level.transform, false);
+
+        guide1 fight = level.AddComponent<guide1>();
+        fight.maxEnemyCount = 2;
+        Transform area = Obj("Area", level.transform).transform;
+        area.position = new Vector3(0, 0, 3);
+        Obj("RoadPoint", area);
+        fight.Area = new[] { area };
+        fight.waves = new[] { new EnemyWave { enemys = new[] { new Enemys { enemy = stagePrefabs.Enemy } } } };
+
+        GuideTrag walk = Add<GuideTrag>("GuideTrag", npc.transform, false);
+        walk.transform.position = new Vector3(0, 0, 6);
+        walk.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        guiderCreat enemies = Add<guiderCreat>("GuiderCreat", npc.transform, false);
+        enemies.transform.position = walk.transform.position;
+        enemies.Points = new[] { 0, 1 }.Select(i => Obj("Point" + i, enemies.transform).transform).ToArray();
+        enemies.Points[0].localPosition = new Vector3(-2, 0, 2);
+        enemies.Points[1].localPosition = new Vector3(2, 0, 2);
+        enemies.waves = fight.waves[0];
+        enemies.guiderPoint = 1;
+        enemies.clickenum = clickEnum.skillPoint;
+        SceneFade fade = Add<SceneFade>("SceneFade", npc.transform, false);
+        fade.isguiade = true;
+        fade.guidePoint = 2;
+        fade.time = 0.5f;
+        npc.guiderPoints = new[] { walk.gameObject, enemies.gameObject, fade.gameObject };
+        npc.guideBithPoint = new Transform[3];
+
+        Guide guide = Add<Guide>("Intro");
+        guide.gameObject.AddComponent<Canvas>();
+        guide.Scene = level;
+        guide.UI = UIManager.Self.GuideUI;
+        guide.scene = new Scenes[6];
+        for (int i = 0; i < guide.scene.Length; i++)
+        {
+            GameObject picture = Obj("Scene" + i, guide.transform, i == 0);
+            guide.scene[i] = new Scenes { Scene = picture, Anim = picture.AddComponent<Animator>() };
+            guide.scene[i].Dia = new[] { new dialogue { str = "……", text = Label("Line", picture.transform, false), time = 0.5f } };
+        }
+        guide.S5Canver = guide.scene[4].Scene;
+        guide.S6Canver = guide.scene[5].Scene;
+        // The camera of the fifth picture turns to it while its animation plays.
+        SceneAnima turn = Add<SceneAnima>("Camera", guide.S5Canver.transform);
+        turn.camera = turn.gameObject;
+        turn.target = guide.S5Canver.transform;
+        turn.animator = turn.gameObject.AddComponent<Animator>();
+    }
 }

@@ -95,3 +95,31 @@ namespace Game.Tests
         }
     }
 }
+
+namespace Game.Tests
+{
+    public class IntroTests : GameTest
+    {
+        [Fact]
+        public void The_intro_played_through_ends_in_the_main_menu_and_is_not_offered_again()
+        {
+            StartGame();
+            Type("Cover.ButtStart");
+            Type("wait 11");
+            Assert.Equal("GuiderScene", Application.loadedLevelName);
+            // The hero has walked to the first guide point, and the second has sent its enemies.
+            Assert.Equal(1, Data.guideCount);
+            Assert.Equal(clickEnum.skillPoint, PlayerManager.playmanager.curPlay.playclick);
+            Type("Player.SetSkill 0");
+            Type("wait 3");
+            Assert.Equal("kong", Application.loadedLevelName);
+            Assert.True(UIManager.Self.mainUI.activeInHierarchy);
+            Assert.Equal(1, PlayerPrefs.GetInt("isFirst"));
+
+            Restart();
+            StartGame();
+            Type("Cover.ButtStart");
+            Assert.True(UIManager.Self.mainUI.activeInHierarchy);
+        }
+    }
+}
