@@ -102,19 +102,22 @@ namespace Game.Tests
         [Fact]
         public void A_drawn_gem_socketed_into_a_hero_raises_its_stats()
         {
-            OpenMenu();
+            OpenMenu(gold: 10000);
             Type("TopInterface.ButtLeft 2");
             int power = RolesManager.Instances.CalculateRolePower(0);
             Type("AddGem.BlessButton");
-            int gem = -1;
-            for (int i = 0; i < 5 && gem < 0; i++)
+            Type("ZhuFu_UIManager.BlessControl 0");
+            Engine.RunSeconds(2.5f);
+            Assert.Equal(10000, GoodsManager.Gold);
+            // A draw can give a fragment (colour 0); the free draws, then gold, go on to a gem.
+            int gem = SnowDataManager.PackageList.FindIndex(g => g.color > 0);
+            for (int i = 0; i < 12 && gem < 0; i++)
             {
                 Type("ZhuFu_UIManager.BlessControl 0");
                 Engine.RunSeconds(2.5f);
                 gem = SnowDataManager.PackageList.FindIndex(g => g.color > 0);
             }
             Assert.True(gem >= 0);
-            Assert.Equal(1000, GoodsManager.Gold);
             Type("TopInterface.ButtReturn");
             Type("AddGem.GrooveButton 0");
             Type("PackageManager.PackageButton " + gem);

@@ -110,8 +110,13 @@ namespace Game.Tests
             // The hero has walked to the first guide point, and the second has sent its enemies.
             Assert.Equal(1, Data.guideCount);
             Assert.Equal(clickEnum.skillPoint, PlayerManager.playmanager.curPlay.playclick);
-            Type("Player.SetSkill 0");
-            Type("wait 3");
+            // A hit can miss, so the hero fights on until the field is clear.
+            for (int i = 0; i < 20 && Application.loadedLevelName != "kong"; i++)
+            {
+                Type("Player.SetSkill 0");
+                Type("Player.Attack");
+                Type("wait 1");
+            }
             Assert.Equal("kong", Application.loadedLevelName);
             Assert.True(UIManager.Self.mainUI.activeInHierarchy);
             Assert.Equal(1, PlayerPrefs.GetInt("isFirst"));
