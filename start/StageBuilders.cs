@@ -136,8 +136,9 @@ public static partial class SceneBuilders
 
         guide1 fight = level.AddComponent<guide1>();
         fight.maxEnemyCount = 2;
+        // Its enemy stands by the first guide point, in reach of the skill the hero learns there.
         Transform area = Obj("Area", level.transform).transform;
-        area.position = new Vector3(0, 0, 3);
+        area.position = new Vector3(0, 0, 6);
         Obj("RoadPoint", area);
         fight.Area = new[] { area };
         fight.waves = new[] { new EnemyWave { enemys = new[] { new Enemys { enemy = stagePrefabs.Enemy } } } };
