@@ -294,32 +294,12 @@ public class Player : MonoBehaviour
         }
     }
 
-    Enemy Nearest()
-    {
-        Enemy nearest = null;
-        float best = float.MaxValue;
-        foreach (Enemy enemy in Data.Self._Enemys)
-        {
-            if (!enemy || !enemy.gameObject.activeInHierarchy || enemy._StateEnum == Enemy.StateEnum.Dead)
-            {
-                continue;
-            }
-            float d = Vector3.Distance(ThisTF.position, enemy.ThisTF.position);
-            if (d < best)
-            {
-                best = d;
-                nearest = enemy;
-            }
-        }
-        return nearest;
-    }
-
     /// <summary>
     /// Walks to the nearest enemy and attacks it; with none, walks the AIPoints.
     /// </summary>
     void AutoFight()
     {
-        Enemy enemy = Nearest();
+        Enemy enemy = test.Nearest(ThisTF.position);
         Vector3 target;
         if (enemy)
         {

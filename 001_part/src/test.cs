@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The hero's tracking, which CrashSKill and flashSkill switch on and off: while enabled, the
-/// hero turns to the nearest enemy every frame-th frame.
+/// hero turns to the nearest living enemy every frame-th frame.
 /// </summary>
 public class test : MonoBehaviour
 {
@@ -14,17 +14,7 @@ public class test : MonoBehaviour
         {
             return;
         }
-        Enemy nearest = null;
-        float best = float.MaxValue;
-        foreach (Enemy enemy in Data.Self._Enemys)
-        {
-            float d = enemy ? Vector3.Distance(enemy.transform.position, transform.position) : float.MaxValue;
-            if (d < best)
-            {
-                best = d;
-                nearest = enemy;
-            }
-        }
+        Enemy nearest = Nearest(transform.position);
         if (nearest)
         {
             Vector3 dir = nearest.transform.position - transform.position;
@@ -34,5 +24,26 @@ public class test : MonoBehaviour
                 transform.rotation = Quaternion.LookRotation(dir);
             }
         }
+    }
+
+    /// <summary>The living enemy nearest to position, or null when there is none.</summary>
+    public static Enemy Nearest(Vector3 position)
+    {
+        Enemy nearest = null;
+        float best = float.MaxValue;
+        foreach (Enemy enemy in Data.Self._Enemys)
+        {
+            if (!enemy || !enemy.gameObject.activeInHierarchy || enemy._StateEnum == Enemy.StateEnum.Dead)
+            {
+                continue;
+            }
+            float d = Vector3.Distance(position, enemy.ThisTF.position);
+            if (d < best)
+            {
+                best = d;
+                nearest = enemy;
+            }
+        }
+        return nearest;
     }
 }
