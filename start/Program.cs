@@ -34,7 +34,7 @@ public static class Program
     /// <summary>
     /// Runs one typed command: "wait S" runs S seconds of game time, "show" prints the screen,
     /// "click Name" taps the button of the active object of that name, "input Name text" types
-    /// into its input field,
+    /// into its input field, "move X Z" holds the joystick at that direction,
     /// "Type.Method args" calls that public method on the active object of that type, as a tap
     /// on the button wired to it, and runs a frame after it.
     /// </summary>
@@ -45,10 +45,13 @@ public static class Program
         if (words[0] == "show") { Console.Write(Show()); return; }
         if (words[0] == "click") { Click(line.Substring(6).Trim()); return; }
         if (words[0] == "input") { Input(words[1], string.Join(" ", words.Skip(2))); return; }
+        if (words[0] == "move") { Move(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); return; }
         string[] target = words[0].Split('.');
         if (target.Length != 2) throw new ArgumentException("unknown command: " + line);
         Type type = typeof(Program).Assembly.GetType(target[0]) ?? throw new ArgumentException("no type " + target[0]);
         UnityEngine.Object obj = UnityEngine.Object.FindObjectOfType(type) ?? throw new ArgumentException("no active " + target[0]);
+        // The managers the first scene keeps are no screen: no button of the game reaches them.
+        if (obj is Component component && component.transform.root.name == "Managers") throw new ArgumentException("no screen " + target[0]);
         string[] values = words.Skip(1).ToArray();
         MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
             .FirstOrDefault(m => m.Name == target[1] && m.GetParameters().Length == values.Length)
@@ -58,6 +61,13 @@ public static class Program
             .ToArray();
         method.Invoke(obj, arguments);
         Engine.Step();
+    }
+
+    /// <summary>Holds the joystick at that direction, each value from -1 to 1, until the next move.</summary>
+    static void Move(float x, float z)
+    {
+        UnityEngine.Input.Hold("Horizontal", x);
+        UnityEngine.Input.Hold("Vertical", z);
     }
 
     /// <summary>Types the text into the input field of the active object of that name.</summary>
@@ -79,7 +89,7 @@ public static class Program
 
     /// <summary>
     /// The screen: the active objects under the UI that show a text, a bar or one of the game's
-    /// screens, indented as they nest; pooled objects are left out.
+    /// screens, indented as they nest; a pool shows only its active objects (the tips).
     /// </summary>
     public static string Show()
     {
@@ -92,13 +102,13 @@ public static class Program
 
     static bool Show(Transform t, int depth, System.Text.StringBuilder text)
     {
-        if (!t.gameObject.activeInHierarchy || t.GetComponent<Pool>() != null) return false;
+        if (!t.gameObject.activeInHierarchy) return false;
         UnityEngine.UI.Text label = t.GetComponent<UnityEngine.UI.Text>();
         UnityEngine.UI.Image image = t.GetComponent<UnityEngine.UI.Image>();
         string line = new string(' ', depth * 2) + t.name;
         if (label != null && label.text.Length > 0) line += ": " + label.text;
         else if (image != null && image.fillAmount < 1) line += ": " + Math.Round(image.fillAmount * 100) + "%";
-        bool own = line.Contains(": ") || !t.name.Contains("(Clone)") && t.gameObject.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c.gameObject == t.gameObject && c.GetType().Assembly == typeof(Program).Assembly);
+        bool own = line.Contains(": ") || !t.name.Contains("(Clone)") && t.gameObject.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c.gameObject == t.gameObject && !(c is Pool) && c.GetType().Assembly == typeof(Program).Assembly);
         var children = new System.Text.StringBuilder();
         bool any = false;
         foreach (Transform child in t) any |= Show(child, depth + 1, children);

@@ -114,6 +114,8 @@ public static partial class SceneBuilders
             WinTrg goal = move.Target.gameObject.AddComponent<WinTrg>();
             move.Target.gameObject.AddComponent<BoxCollider>().isTrigger = true;
             goal.winAnima = Obj("WinAnima", null, false);
+            // The escort stays stopped until the fight screen is up: Guarder then starts it.
+            Data.GameRun = false;
         }
         return npc;
     }

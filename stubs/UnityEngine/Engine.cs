@@ -37,6 +37,7 @@ namespace UnityEngine
             Time.Reset();
             PlayerPrefs.Forget();
             Physics.Reset();
+            Input.Release();
         }
 
         public static void RegisterScene(string name, Action builder) { scenes[name] = builder; }

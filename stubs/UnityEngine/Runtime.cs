@@ -127,7 +127,11 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static float GetAxis(string axisName) { return 0; }
+        static readonly System.Collections.Generic.Dictionary<string, float> held = new System.Collections.Generic.Dictionary<string, float>();
+        /// <summary>The stick held at a value (the start's move command), until it is held at another.</summary>
+        public static void Hold(string axisName, float value) { held[axisName] = Mathf.Clamp(value, -1, 1); }
+        public static void Release() { held.Clear(); }
+        public static float GetAxis(string axisName) { float value; return held.TryGetValue(axisName, out value) ? value : 0; }
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetMouseButtonDown(int button) { return false; }

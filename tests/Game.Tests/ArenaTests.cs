@@ -67,6 +67,8 @@ namespace Game.Tests
             Engine.RunSeconds(0.2f);
             Assert.Equal("", PlayerPrefs.GetString("PlayerNickName"));
             Assert.True(PvPFirstEnterSet.Instances.SetNickNmaePanel.activeSelf);
+            // The refusal's tip is on the screen.
+            Assert.Contains("该昵称不能使用，请重新输入！", Screen());
         }
     }
 

@@ -121,6 +121,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Without_VIP_the_escort_is_won_by_the_stick_and_attacks()
+        {
+            PlayerPrefs.SetInt("PassPoint", 2);
+            StartStage(3);
+            for (int i = 0; i < 240 && !UIManager.Self.SuccessUI.activeSelf; i++)
+            {
+                // The hero keeps by the escorted one, a little ahead, where the enemies block it.
+                Vector3 to = Guarder.guarder.transform.position + Vector3.forward * 1.5f - Hero.transform.position;
+                if (to.magnitude > 1) Type(string.Format(System.Globalization.CultureInfo.InvariantCulture, "move {0:0.00} {1:0.00}", to.normalized.x, to.normalized.z));
+                else Type("move 0 0");
+                if (Hero._StateEnum != Player.StateEnum.Win) Type("Player.Attack");
+                Engine.RunSeconds(0.5f);
+            }
+            Assert.True(UIManager.Self.SuccessUI.activeSelf);
+            Assert.Equal(3, PlayerPrefs.GetInt("PassPoint"));
+            Assert.True(Hero.transform.position.z > 8);
+        }
+
+        [Fact]
         public void An_escort_stage_is_lost_when_the_escorted_one_dies()
         {
             PlayerPrefs.SetInt("PassPoint", 2);

@@ -64,6 +64,17 @@ namespace Game.Tests
         /// <summary>A typed command, as on the program's standard input.</summary>
         protected static void Type(string command) { Program.Execute(command); }
 
+        /// <summary>What the show command prints.</summary>
+        protected static string Screen()
+        {
+            TextWriter console = Console.Out;
+            var screen = new StringWriter();
+            Console.SetOut(screen);
+            try { Type("show"); }
+            finally { Console.SetOut(console); }
+            return screen.ToString();
+        }
+
         protected static T Active<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
         public virtual void Dispose()

@@ -27,6 +27,12 @@ namespace Game.Tests
             Assert.Equal(100, GoodsManager.Diamond);
             Assert.True(UIManager.Self.VIPFace.activeSelf);
             Assert.True(Active<VIPInterface>().BtnBuy.activeSelf);
+
+            // A typed line can't answer for the billing SDK or add goods: the managers are no screen.
+            Assert.Throws<ArgumentException>(() => Type("Payment.handleResult 1"));
+            Assert.Throws<ArgumentException>(() => Type("GoodsManager.AddGoods Diamond 5000"));
+            Assert.NotEqual("true", PlayerPrefs.GetString("isVip"));
+            Assert.Equal(100, GoodsManager.Diamond);
         }
 
         [Fact]
