@@ -67,6 +67,39 @@ public static partial class SceneBuilders
         return prefab;
     }
 
+    /// <summary>
+    /// Pet i (as PetInterface counts them): a Summoner that appears by the hero with the pool's
+    /// effect, follows it and hits the enemies near with its two attacks. Its animator goes to
+    /// the state its parameters name, as the pet's animator controller would.
+    /// </summary>
+    static GameObject PetPrefab(int i, GameObject effect)
+    {
+        GameObject prefab = Prefab("Pet" + i);
+        Summoner pet = prefab.AddComponent<Summoner>();
+        pet.anima = Obj("Model", prefab.transform).AddComponent<Animator>();
+        pet.anima.runtimeAnimatorController = new RuntimeAnimatorController()
+            .AnyState("attack", 0, "Attack0").AnyState("attack", 1, "Attack1").AnyState("attack", -1, "Idle")
+            .AnyState("run", true, "Run").AnyState("idle", true, "Idle");
+        Rigidbody body = prefab.AddComponent<Rigidbody>();
+        body.useGravity = false;
+        body.drag = 5;
+        pet.showEffect = effect;
+        pet.farAway = 8;
+        pet.findEnemyDistance = 10;
+        pet.AttackDistance = 2;
+        pet.rotateSpeed = 10;
+        pet.moveSpeed = 4;
+        pet.Attacks = Blanks<Summoner.AttackClass>(2);
+        foreach (Summoner.AttackClass attack in pet.Attacks)
+        {
+            attack.FireWithAima = 0.5f;
+            attack.Angle = 90;
+            attack.Distance = 3;
+            attack.Force = 3;
+        }
+        return prefab;
+    }
+
     /// <summary>An enemy prefab: level table, one melee attack, the pooled hit numbers, health bar and rage orb.</summary>
     static GameObject EnemyPrefab(string name, EnemyType type, int hp, int damage, UIManager ui, GameObject number, GameObject crit, GameObject miss, GameObject bar, GameObject orb)
     {
@@ -91,7 +124,9 @@ public static partial class SceneBuilders
         enemy._Levels.MissRate = 5;
         enemy._Attacks = Blanks<Enemy.AttackClass>(1);
         enemy._Attacks[0].Distance = 2.5f;
-        enemy._Attacks[0].Angle = 60;
+        // It hits all round: within 3 of the hero it no longer turns to it (Enemy.SetRotationToTarget),
+        // and a hit can leave the hero beside or behind it.
+        enemy._Attacks[0].Angle = 180;
         enemy._Attacks[0].attackDamageBase = 1;
         enemy._Attacks[0].dodamage.Force = 5;
         enemy._Attacks[0].doanima.FireWithAima = 0.5f;
@@ -138,7 +173,7 @@ public static partial class SceneBuilders
         stagePrefabs.Coin = PropPrefab("Coin", PropType.Coin, ui.pool, effect);
         stagePrefabs.Book = PropPrefab("SmallBook", PropType.Smallbook, ui.pool, effect);
         stagePrefabs.Stone = PropPrefab("WeaponStone", PropType.Duanzaoshi, ui.pool, effect);
-        stagePrefabs.Pets = Enumerable.Range(0, 4).Select(i => Prefab("Pet" + i)).ToArray();
+        stagePrefabs.Pets = Enumerable.Range(0, 4).Select(i => PetPrefab(i, effect)).ToArray();
 
         // The fight screen.
         FightUI fight = Add<FightUI>("Fight", root, false);
@@ -207,6 +242,20 @@ public static partial class SceneBuilders
         success.BtnBuyAll = Blanks<GameObject>(3);
         success.SpecailThing = Add<Image>("Special", Obj("Specials", s).transform);
         success.delay = 0.3f;
+        // The box draw: the normal boxes draw 0..100, the VIP box 0..110, each from its ranges.
+        success.NormalBox = new[]
+        {
+            new ItemsRange { name = "Gold", Min = 0, Max = 40, num = 500 },
+            new ItemsRange { name = "SmallBook", Min = 40, Max = 70, num = 1 },
+            new ItemsRange { name = "WeaponStone", Min = 70, Max = 90, num = 2 },
+            new ItemsRange { name = "Diamond", Min = 90, Max = 101, num = 10 },
+        };
+        success.VIPBox = new[]
+        {
+            new ItemsRange { name = "Diamond", Min = 0, Max = 40, num = 50 },
+            new ItemsRange { name = "BigBook", Min = 40, Max = 80, num = 1 },
+            new ItemsRange { name = "Gold", Min = 80, Max = 111, num = 5000 },
+        };
         FailUI fail = Add<FailUI>("Fail", root, false);
         ui.FailUI = fail.gameObject;
         Transform l = fail.transform;

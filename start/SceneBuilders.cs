@@ -103,6 +103,7 @@ public static partial class SceneBuilders
         DoubleGiftBoxDataManager doubleGift = Add<DoubleGiftBoxDataManager>("DoubleGiftBoxDataManager", managers);
         ShowGiftsBoxManager gifts = Add<ShowGiftsBoxManager>("ShowGiftsBoxManager", managers);
         Add<SanLiuLing>("SanLiuLing", managers);
+        Add<BaiduInit>("BaiduInit", managers);
 
         // The UI, kept from scene to scene.
         UIManager ui = Add<UIManager>("UI");

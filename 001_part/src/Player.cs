@@ -106,10 +106,30 @@ public class Player : MonoBehaviour
     float stateTime;//当前状态的剩余时间
     float regenTime;
 
+    /// <summary>
+    /// The stats are set as the hero appears, so the pet that PlayerManager brings right after
+    /// it copies its attack.
+    /// </summary>
     void Awake()
     {
         ThisTF = transform;
         _Animator = GetComponentInChildren<Animator>();
+        if (!isBattlePlayer && !PVPInterfaceManager.isPvP)
+        {
+            ATMData atm = Loading.atm[playType];
+            ATMData a = RolesManager.Instances.CalculateRoleAttribute(atm, RolesManager.Instances.QueryRole_WeaponID(atm.name), Loading.ReadLevel(atm.name));
+            // Each talent adds its value as the talent screen shows it: base + level * step.
+            foreach (TalentData t in Loading.talent)
+            {
+                int level = Loading.ReadLevel(t.name);
+                a.mp += t.mp + level * t.addmp;
+                a.crit += t.crit + level * t.addcrit;
+                a.hp += t.hp + level * t.addhp;
+                a.hit += t.hit + level * t.addhit;
+                a.dodge += t.dodge + level * t.adddodge;
+            }
+            SetAttribute(a);
+        }
     }
 
     void Start()
@@ -119,10 +139,12 @@ public class Player : MonoBehaviour
             return;
         }
         PlayerManager.playmanager.allRoles.Add(this);
-        if (!PVPInterfaceManager.isPvP)
+        // The rage bar starts at the hero's rage, and a rage attack of an earlier fight no
+        // longer holds the pause.
+        UIManager.Self.violentBar.fillAmount = curViolent * 1f / playViolent;
+        if (FightUI.fighUI)
         {
-            ATMData atm = Loading.atm[playType];
-            SetAttribute(RolesManager.Instances.CalculateRoleAttribute(atm, RolesManager.Instances.QueryRole_WeaponID(atm.name), Loading.ReadLevel(atm.name)));
+            FightUI.fighUI.canpause = false;
         }
         // An endless run carries the hero's hp and mp from floor to floor.
         if (PlayerManager.playmanager.isEndLess)
@@ -256,6 +278,11 @@ public class Player : MonoBehaviour
                 stateTime -= Time.deltaTime;
                 if (stateTime <= 0)
                 {
+                    // The rage attack is over: the fight can be paused again.
+                    if (_StateEnum == StateEnum.ViolentAttack && FightUI.fighUI)
+                    {
+                        FightUI.fighUI.canpause = false;
+                    }
                     setIdle();
                 }
                 return;
@@ -498,7 +525,8 @@ public class Player : MonoBehaviour
     /// </summary>
     public void playerWin()
     {
-        if (_StateEnum == StateEnum.Win)
+        // A dead hero does not win: the field empties when the revive countdown hides the enemies.
+        if (_StateEnum == StateEnum.Win || _StateEnum == StateEnum.Dead)
         {
             return;
         }

@@ -508,6 +508,7 @@ public class SuccessUI : MonoBehaviour {
         int num = PlayerPrefs.GetInt(boxData[SelectId].name,0);
         num += boxData[SelectId].num;
         PlayerPrefs.SetInt(boxData[SelectId].name,num);
+        GoodsManager.Instances.LoadGoods();
         this.gameObject.SetActive(false);
         UIManager.Self.Fightui.SetActive(false);
         LoadInterface.isExit = true;
@@ -572,6 +573,7 @@ public class SuccessUI : MonoBehaviour {
             num += boxData[i].num;
             PlayerPrefs.SetInt(boxData[i].name, num);
         }
+        GoodsManager.Instances.LoadGoods();
         return true;
     }
 }

@@ -86,13 +86,39 @@ namespace UnityEngine
         public bool IsName(string name) { return state == name; }
     }
 
-    /// <summary>Keeps the state played and its parameters; the normalized time grows by speed per second.</summary>
+    /// <summary>
+    /// An animator controller, as the asset would hold it: transitions from any state, each
+    /// playing its state when a parameter is set to its value.
+    /// </summary>
+    public class RuntimeAnimatorController : Object
+    {
+        internal readonly List<Tuple<string, object, string>> transitions = new List<Tuple<string, object, string>>();
+        public RuntimeAnimatorController AnyState(string parameter, object value, string state)
+        {
+            transitions.Add(Tuple.Create(parameter, value, state));
+            return this;
+        }
+    }
+
+    /// <summary>
+    /// Keeps the state played and its parameters; the normalized time grows by speed per second.
+    /// With a controller, a parameter set to a transition's value plays that transition's state.
+    /// </summary>
     public class Animator : Behaviour
     {
         [NonSerialized] string state = "";
         [NonSerialized] float normalizedTime;
         [NonSerialized] readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public float speed { get; set; } = 1;
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+
+        void Set(string name, object value)
+        {
+            parameters[name] = value;
+            if (runtimeAnimatorController == null) return;
+            foreach (var t in runtimeAnimatorController.transitions)
+                if (t.Item1 == name && t.Item2.Equals(value) && state != t.Item3) Play(t.Item3, -1, 0);
+        }
 
         public void Play(string stateName) { Play(stateName, -1, 0); }
         public void Play(string stateName, int layer) { Play(stateName, layer, 0); }
@@ -107,9 +133,9 @@ namespace UnityEngine
         {
             return new AnimatorStateInfo { state = state, normalizedTime = normalizedTime };
         }
-        public void SetBool(string name, bool value) { parameters[name] = value; }
+        public void SetBool(string name, bool value) { Set(name, value); }
         public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
+        public void SetInteger(string name, int value) { Set(name, value); }
         public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
         internal override void Tick() { normalizedTime += Time.deltaTime * speed; }
     }

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -74,6 +76,16 @@ namespace Game.Tests
             Assert.Equal(1, PlayerPrefs.GetInt("PassPoint"));
             Assert.True(GoodsManager.Gold >= gold + NpcWave.npcWave.levelCoins);
             Assert.True(Loading.ReadEXP("迪迦") > 0 || Loading.ReadLevel("迪迦") > 1);
+
+            // The box draw grants what the chosen box drew.
+            SuccessUI success = Active<SuccessUI>();
+            var before = success.NormalBox.ToDictionary(b => b.name, b => PlayerPrefs.GetInt(b.name));
+            Engine.RunSeconds(2);
+            Type("SuccessUI.ClickBox 0");
+            Engine.RunSeconds(2);
+            Type("SuccessUI.ClickBlank");
+            Assert.Single(success.NormalBox, b => PlayerPrefs.GetInt(b.name) == before[b.name] + b.num);
+            Assert.Equal(PlayerPrefs.GetInt("Gold"), GoodsManager.Gold);
         }
 
         [Fact]
@@ -99,6 +111,75 @@ namespace Game.Tests
             Assert.Equal("kong", Application.loadedLevelName);
             Assert.True(UIManager.Self.mainUI.activeSelf);
             Assert.False(UIManager.Self.Fightui.activeSelf);
+        }
+    }
+
+    public class FightRuleTests : BattleTest
+    {
+        [Fact]
+        public void After_a_rage_attack_the_fight_pauses_and_the_next_fight_starts_with_an_empty_rage_bar()
+        {
+            StartStage(1);
+            Hero.curViolent = Hero.playViolent;
+            Type("UIManager.VoilentAttack");
+            Engine.RunSeconds(3);
+            Type("FightUI.PauseGame");
+            Assert.True(UIManager.Self.SettingFace.activeSelf);
+            Assert.False(Data.GameRun);
+
+            UIManager.Self.violentBar.fillAmount = 0.5f;
+            Type("SettingInterface.ExitGame");
+            Engine.RunSeconds(2);
+            Type("FigureInterface.ButtNormal");
+            Type("NormalInterface.ChooseStage 1");
+            Engine.RunSeconds(1);
+            Assert.Equal(0, UIManager.Self.violentBar.fillAmount);
+        }
+
+        [Fact]
+        public void The_chosen_pet_appears_by_the_hero_and_hits_the_enemies()
+        {
+            PlayerPrefs.SetInt("PlayPet", 1);
+            StartStage(1);
+            Summoner pet = Active<Summoner>();
+            Assert.True(Vector3.Distance(pet.transform.position, Hero.transform.position) < 8);
+            // The hero stands and takes no hit: only the pet fights.
+            Hero.invincible = true;
+            for (int i = 0; i < 20 && Data.Self.CurComboNum == 0; i++) Engine.RunSeconds(1);
+            Assert.True(Data.Self.CurComboNum > 0);
+        }
+
+        [Fact]
+        public void A_talent_level_raises_the_heros_stat_in_the_next_fight()
+        {
+            OpenMenu(gold: 10000);
+            Type("TopInterface.ButtLeft 5");
+            Type("TalentInterface.LvUp 2");
+            Type("TopInterface.ButtReturn");
+            Engine.RunSeconds(0.5f);
+            Type("FigureInterface.ButtNormal");
+            Type("NormalInterface.ChooseStage 1");
+            Engine.RunSeconds(1);
+            ATMData atm = Loading.atm[0];
+            ATMData a = RolesManager.Instances.CalculateRoleAttribute(atm, RolesManager.Instances.QueryRole_WeaponID(atm.name), Loading.ReadLevel(atm.name));
+            // 生命 at level 1 adds 100 + 1 × 100, as the talent screen shows.
+            Assert.Equal(a.hp + 200, Hero.HP);
+            Assert.Equal(a.mp + 10, Hero.MP);
+        }
+
+        [Fact]
+        public void A_hero_who_dies_in_the_last_wave_is_defeated_and_an_idle_hero_is_beaten()
+        {
+            StartStage(1);
+            var wave = typeof(NpcWave).GetField("curwave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Fight(() => (int)wave.GetValue(NpcWave.npcWave) >= NpcWave.npcWave.waves.Length, 120);
+            // The hero waits: the enemies keep hitting it until it falls.
+            for (int i = 0; i < 300 && !UIManager.Self.FailUI.activeSelf; i++) Engine.RunSeconds(1);
+            Assert.True(UIManager.Self.FailUI.activeSelf);
+            Engine.RunSeconds(20);
+            Assert.True(Active<FailUI>().Fail2.activeSelf);
+            Assert.False(UIManager.Self.SuccessUI.activeSelf);
+            Assert.Equal(0, PlayerPrefs.GetInt("PassPoint"));
         }
     }
 
@@ -130,8 +211,11 @@ namespace Game.Tests
                 // The hero keeps by the escorted one, a little ahead, where the enemies block it.
                 Vector3 to = Guarder.guarder.transform.position + Vector3.forward * 1.5f - Hero.transform.position;
                 if (to.magnitude > 1) Type(string.Format(System.Globalization.CultureInfo.InvariantCulture, "move {0:0.00} {1:0.00}", to.normalized.x, to.normalized.z));
-                else Type("move 0 0");
-                if (Hero._StateEnum != Player.StateEnum.Win) Type("Player.Attack");
+                else
+                {
+                    Type("move 0 0");
+                    if (Hero._StateEnum != Player.StateEnum.Win) Type("Player.Attack");
+                }
                 Engine.RunSeconds(0.5f);
             }
             Assert.True(UIManager.Self.SuccessUI.activeSelf);
@@ -143,7 +227,13 @@ namespace Game.Tests
         public void An_escort_stage_is_lost_when_the_escorted_one_dies()
         {
             PlayerPrefs.SetInt("PassPoint", 2);
-            StartStage(3);
+            TextWriter console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try { StartStage(3); }
+            finally { Console.SetOut(console); }
+            // The escort waits for the fight screen.
+            Assert.DoesNotContain("Exception", output.ToString());
             Guarder.guarder.SetReceiveAttack(Guarder.guarder.HP);
             Engine.RunSeconds(0.5f);
             Assert.True(UIManager.Self.FailUI.activeSelf);
