@@ -318,8 +318,9 @@ public static partial class SceneBuilders
         pvp.SelectToPlayRolePanel = Obj("Team", a, false);
         pvp.beSelect = Enumerable.Range(0, 5).Select(i => Obj("Chosen" + i, pvp.SelectToPlayRolePanel.transform, false)).ToArray();
         pvp.NotHave = Blanks<GameObject>(5);
-        pvp.ProgressBra = Blanks<GameObject>(4);
-        pvp.HighLight = Blanks<GameObject>(4);
+        // The daily rewards' bars and lights show as the challenges are played.
+        pvp.ProgressBra = Enumerable.Range(0, 4).Select(i => Obj("Progress" + i, a, false)).ToArray();
+        pvp.HighLight = Enumerable.Range(0, 4).Select(i => Obj("HighLight" + i, a, false)).ToArray();
         pvp.GotImage = Enumerable.Range(0, 4).Select(i => Obj("Got" + i, a, false)).ToArray();
         pvp.EnemyRole = Enumerable.Range(0, 5).Select(i =>
         {

@@ -66,6 +66,18 @@ public static partial class SceneBuilders
         return a;
     }
 
+    /// <summary>
+    /// A prompt, inactive under parent: its label and its buttons, each named after the handler
+    /// it calls, as the click command taps them.
+    /// </summary>
+    static GameObject Prompt(string name, Transform parent, string text, params (string name, UnityEngine.Events.UnityAction click)[] buttons)
+    {
+        GameObject prompt = Obj(name, parent, false);
+        Label("Text", prompt.transform).text = text;
+        foreach (var button in buttons) Add<Button>(button.name, prompt.transform).onClick.AddListener(button.click);
+        return prompt;
+    }
+
     /// <summary>A Text under parent, shown by the show command.</summary>
     static Text Label(string name, Transform parent, bool active = true)
     {
@@ -202,7 +214,9 @@ public static partial class SceneBuilders
         talent.point = Blanks<GameObject>(5);
         talent.shengji = Prefab("shengji", data.UiPool);
 
-        main.MallFace = Obj("Mall", menu, false);
+        // The Mall: the gold and diamond packs, pay points 101 to 106, through billing.
+        main.MallFace = Prompt("Mall", menu, "商城", Enumerable.Range(101, 6)
+            .Select(n => ("Pay" + n, (UnityEngine.Events.UnityAction)(() => PopWindow.Instance.SetPayPoint(n, string.Empty)))).ToArray());
         WeaponInterface weapon = Add<WeaponInterface>("Weapon", menu, false);
         main.WeaponFace = weapon.gameObject;
         weapon.Name = Label("Name", weapon.transform);
@@ -215,6 +229,7 @@ public static partial class SceneBuilders
         weapon.Equipped = Obj("Equipped", weapon.transform);
         weapon.BtnLvUp = Obj("Upgrade", weapon.transform);
         weapon.RecommendW = Obj("Recommend", weapon.transform);
+        Add<Button>("BuyRecommend", weapon.RecommendW.transform).onClick.AddListener(weapon.BuyRecommend);
         WeaponLvUpFace weaponLevelUp = Add<WeaponLvUpFace>("WeaponLevelUp", menu, false);
         main.WeaponLvupface = weaponLevelUp.gameObject;
         weaponLevelUp.WStone = Label("WeaponStones", weaponLevelUp.transform);
@@ -292,8 +307,23 @@ public static partial class SceneBuilders
         FlashSaleFace flashSale = Add<FlashSaleFace>("FlashSale", menu, false);
         main.FlashSale = flashSale.gameObject;
         flashSale.Panel = Blanks<GameObject>(8);
-        top.AllFace = new[] { main.FigureFace, main.WeaponFace, main.AddGemPanel, main.HollowsFace, main.PVPFace, main.TalentFace, main.PetFace, main.EndlessFace, main.NormalFace }
+        // Short of stones, the fusion screen sells the flash sale's offer 7: 100 of each colour.
+        Label("Text", hollows.BuyStonePanel.transform).text = "宝石不足，是否花费150钻石购买各色宝石*100？";
+        Add<Button>("BuyStones", hollows.BuyStonePanel.transform).onClick.AddListener(() => flashSale.BtnBuy(7));
+        top.AllFace = new[] { main.FigureFace, main.WeaponFace, main.AddGemPanel, main.HollowsFace, main.PVPFace, main.TalentFace, main.PetFace, main.EndlessFace, main.NormalFace, main.PVPSetFace }
             .Select(f => f.transform).ToArray();
+        // The buy prompts of the heroes and weapons, and the prompts of what is not open yet.
+        main.TailuoBuy = Prompt("TailuoBuy", menu, "是否花费500钻石购买泰罗？", ("BuyTailuo", main.BuyTailuo), ("Close", main.Exit));
+        main.SailuoBuy = Prompt("SailuoBuy", menu, "是否花费700钻石购买赛罗？", ("BuySailuo", main.BuySailuo), ("Close", main.Exit));
+        main.YinheBuy = Prompt("YinheBuy", menu, "是否花费800钻石购买银河？", ("BuyYinhe", main.BuyYinhe), ("Close", main.Exit));
+        main.Xbuy = Prompt("Xbuy", menu, "是否花费1000钻石购买艾克斯？", ("BuyX", main.BuyX), ("Close", main.Exit));
+        main.Weapon1Buy = Prompt("Weapon1Buy", menu, "恭喜获得能量宽刃", ("Close", main.Exit));
+        main.Weapon2Buy = Prompt("Weapon2Buy", menu, "是否花费500钻石购买荣耀宽刃？", ("BuyWeapon2", main.BuyWeapon2), ("Close", main.Exit));
+        main.NotOpenTailuo = Prompt("NotOpenTailuo", menu, "泰罗尚未开启", ("Close", main.Exit));
+        main.NotOpenSailuo = Prompt("NotOpenSailuo", menu, "赛罗尚未开启", ("Close", main.Exit));
+        main.NotOpenHollow = Prompt("NotOpenHollow", menu, "武装融合尚未开启", ("Close", main.Exit));
+        main.NotOpenWeapon = Prompt("NotOpenWeapon", menu, "武器尚未开启", ("Close", main.Exit));
+        main.NotOpenEndless = Prompt("NotOpenEndless", menu, "无尽模式尚未开启", ("Close", main.Exit));
         DayGiftFace day = Add<DayGiftFace>("DayGift", menu, false);
         main.DayGiftFace = day.gameObject;
         day.gift = new Gift[7];
@@ -337,6 +367,7 @@ public static partial class SceneBuilders
         ui.WeaponGift = weaponGift.gameObject;
         weaponGift.BuyChild = Blanks<GameObject>(2);
         weaponGift.gameObject.AddComponent<AudioSource>().clip = new AudioClip();
+        weaponGift.gameObject.AddComponent<DoSth>();
         FBInterface firstBuy = Add<FBInterface>("FirstBuy", root, false);
         ui.FBPanel = firstBuy.gameObject;
         firstBuy.BuyChild = Blanks<GameObject>(2);

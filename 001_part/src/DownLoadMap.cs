@@ -23,7 +23,6 @@ public class DownLoadMap : MonoBehaviour
 		{
 			if(downloadWWW.error != null)
 			{
-				downloadWWW = null;
 				NormalInterface.self.tip.text = "下载更新包失败";
 				Invoke("SetFalse",2);
 			

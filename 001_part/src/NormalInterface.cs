@@ -78,6 +78,7 @@ public class NormalInterface : MonoBehaviour
         if (point < 1 || point > MaxPoint || point > PassPoint + 1)
         {
             tip.text = "关卡未开启";
+            tip.gameObject.SetActive(true);
             return;
         }
         CurrPoint = point;
@@ -95,11 +96,13 @@ public class NormalInterface : MonoBehaviour
         if (n < 1 || point > MaxPoint || point > PassPoint)
         {
             tip.text = "关卡未开启";
+            tip.gameObject.SetActive(true);
             return;
         }
         if (chanllengeTimes[point] <= 0)
         {
             tip.text = "今日挑战次数已用完";
+            tip.gameObject.SetActive(true);
             return;
         }
         CurrPoint = point;

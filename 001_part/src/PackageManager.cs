@@ -293,6 +293,8 @@ public class PackageManager : MonoBehaviour
                 setGroove(SnowDataManager.ATM_List[AddGem.GemListID]);
                 SnowDataManager.AbilityIncreased[AddGem.GemListID] = SnowDataManager.TotalAbility(SnowDataManager.ATM_List[AddGem.GemListID]);
                 SnowDataManager.PackageClear = true;
+                // The bag closes below, before its Update would save it: it is saved here.
+                PackageDataStore();
                 // The selected gem has just left the list, so the old index may now point past its
                 // end.
                 PackageID = 0;//宝石脱下后或摧毁后，选择框默认位置为0

@@ -54,6 +54,15 @@ public class WeaponInterface : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The recommended weapon's button buys it as the hero screen's does.
+    /// </summary>
+    public void BuyRecommend()
+    {
+        FigureInterface.self.BtnBuyRecom();
+        RecommendW.SetActive(!Loading.ReadisBuy(atm.weapon[5].name));
+    }
+
     public void SelectWeapon(int num)
     {
         PayId = 0;

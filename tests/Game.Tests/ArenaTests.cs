@@ -126,6 +126,35 @@ namespace Game.Tests
     public class ArenaRuleTests : ArenaTest
     {
         [Fact]
+        public void Before_a_challenge_only_the_first_daily_reward_is_lit()
+        {
+            EnterArena();
+            int gold = GoodsManager.Gold;
+            for (int i = 1; i < 4; i++) Type("PVPInterfaceManager.GetChallengeAward " + i);
+            Assert.Equal(gold, GoodsManager.Gold);
+            Assert.False(PVPDataManager.Instances.QueryGot(1));
+        }
+
+        [Fact]
+        public void Leaving_a_lost_challenge_ends_the_arena_and_the_next_stage_is_a_normal_fight()
+        {
+            EnterArena();
+            Type("PVPInterfaceManager.Challenge 0");
+            Engine.RunSeconds(5);
+            PlayerManager.playmanager.curPlay.SetReceiveAttack(1000000, Vector3.zero);
+            for (int i = 0; i < 10 && !UIManager.Self.PVPFailPanel.activeSelf; i++) Engine.RunSeconds(1);
+            Type("PVPFail.BtnExit");
+            Assert.False(PVPInterfaceManager.isPvP);
+            Engine.RunSeconds(1);
+            Type("FigureInterface.ButtNormal");
+            Type("NormalInterface.ChooseStage 1");
+            Engine.RunSeconds(2);
+            Assert.Equal("1-1", Application.loadedLevelName);
+            Assert.False(NpcWave.npcWave.isPvPModal);
+            Assert.All(Data.Self._Enemys, e => Assert.Equal(EnemyType.normal, e.enemyType));
+        }
+
+        [Fact]
         public void The_daily_tries_and_rewards_come_back_on_a_new_day_only()
         {
             OpenMenu();

@@ -176,7 +176,9 @@ namespace Game.Tests
             // The hero waits: the enemies keep hitting it until it falls.
             for (int i = 0; i < 300 && !UIManager.Self.FailUI.activeSelf; i++) Engine.RunSeconds(1);
             Assert.True(UIManager.Self.FailUI.activeSelf);
-            Engine.RunSeconds(20);
+            // The revive gift and the revive countdown run out.
+            for (int i = 0; i < 40 && !Active<FailUI>().Fail2.activeSelf; i++) Engine.RunSeconds(1);
+            Engine.RunSeconds(3);
             Assert.True(Active<FailUI>().Fail2.activeSelf);
             Assert.False(UIManager.Self.SuccessUI.activeSelf);
             Assert.Equal(0, PlayerPrefs.GetInt("PassPoint"));

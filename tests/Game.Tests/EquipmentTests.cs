@@ -125,6 +125,13 @@ namespace Game.Tests
             Assert.NotNull(SnowDataManager.ATM_List[0][0]);
             Assert.True(RolesManager.Instances.CalculateRolePower(0) > power);
             Assert.NotEqual(0, PlayerPrefs.GetInt("dijialist1"));
+
+            // After a restart the gem is in its socket only, not in the bag too.
+            int bag = SnowDataManager.PackageList.Count;
+            Restart();
+            StartGame();
+            Assert.Equal(bag, SnowDataManager.PackageList.Count);
+            Assert.NotNull(SnowDataManager.ATM_List[0][0]);
         }
     }
 }
