@@ -88,8 +88,8 @@ public static class Program
     }
 
     /// <summary>
-    /// The screen: the active objects under the UI that show a text, a bar or one of the game's
-    /// screens, indented as they nest; a pool shows only its active objects (the tips).
+    /// The screen: the active objects under the UI that show a text, a bar, a button or one of
+    /// the game's screens, indented as they nest; a pool shows only its active objects (the tips).
     /// </summary>
     public static string Show()
     {
@@ -108,7 +108,7 @@ public static class Program
         string line = new string(' ', depth * 2) + t.name;
         if (label != null && label.text.Length > 0) line += ": " + label.text;
         else if (image != null && image.fillAmount < 1) line += ": " + Math.Round(image.fillAmount * 100) + "%";
-        bool own = line.Contains(": ") || !t.name.Contains("(Clone)") && t.gameObject.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c.gameObject == t.gameObject && !(c is Pool) && c.GetType().Assembly == typeof(Program).Assembly);
+        bool own = line.Contains(": ") || !t.name.Contains("(Clone)") && (t.GetComponent<UnityEngine.UI.Button>() != null || t.gameObject.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c.gameObject == t.gameObject && !(c is Pool) && c.GetType().Assembly == typeof(Program).Assembly));
         var children = new System.Text.StringBuilder();
         bool any = false;
         foreach (Transform child in t) any |= Show(child, depth + 1, children);

@@ -309,7 +309,7 @@ public static partial class SceneBuilders
         flashSale.Panel = Blanks<GameObject>(8);
         // Short of stones, the fusion screen sells the flash sale's offer 7: 100 of each colour.
         Label("Text", hollows.BuyStonePanel.transform).text = "宝石不足，是否花费150钻石购买各色宝石*100？";
-        Add<Button>("BuyStones", hollows.BuyStonePanel.transform).onClick.AddListener(() => flashSale.BtnBuy(7));
+        Add<Button>("Buy", hollows.BuyStonePanel.transform).onClick.AddListener(() => flashSale.BtnBuy(7));
         top.AllFace = new[] { main.FigureFace, main.WeaponFace, main.AddGemPanel, main.HollowsFace, main.PVPFace, main.TalentFace, main.PetFace, main.EndlessFace, main.NormalFace, main.PVPSetFace }
             .Select(f => f.transform).ToArray();
         // The buy prompts of the heroes and weapons, and the prompts of what is not open yet.
