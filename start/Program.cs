@@ -41,11 +41,11 @@ public static class Program
     public static void Execute(string line)
     {
         string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-        if (words[0] == "wait") { Engine.RunSeconds(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); return; }
+        if (words[0] == "wait") { Engine.RunSeconds(Number(words[1])); return; }
         if (words[0] == "show") { Console.Write(Show()); return; }
         if (words[0] == "click") { Click(line.Substring(6).Trim()); return; }
         if (words[0] == "input") { Input(words[1], string.Join(" ", words.Skip(2))); return; }
-        if (words[0] == "move") { Move(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); return; }
+        if (words[0] == "move") { Move(Number(words[1]), Number(words[2])); return; }
         string[] target = words[0].Split('.');
         if (target.Length != 2) throw new ArgumentException("unknown command: " + line);
         Type type = typeof(Program).Assembly.GetType(target[0]) ?? throw new ArgumentException("no type " + target[0]);
@@ -62,6 +62,8 @@ public static class Program
         method.Invoke(obj, arguments);
         Engine.Step();
     }
+
+    static float Number(string word) { return float.Parse(word, System.Globalization.CultureInfo.InvariantCulture); }
 
     /// <summary>Holds the joystick at that direction, each value from -1 to 1, until the next move.</summary>
     static void Move(float x, float z)

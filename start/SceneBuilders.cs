@@ -249,7 +249,6 @@ public static partial class SceneBuilders
         hollows.StoneNum = Labels(5, "Stones", hollows.transform);
         hollows.BtnLvUp = Obj("Upgrade", hollows.transform);
         hollows.NotHave = Obj("NotOwned", hollows.transform, false);
-        hollows.BuyStonePanel = Obj("BuyStones", hollows.transform, false);
         PetInterface pet = Add<PetInterface>("Pet", menu, false);
         main.PetFace = pet.gameObject;
         pet.LVText = Labels(4, "Level", pet.transform);
@@ -308,8 +307,7 @@ public static partial class SceneBuilders
         main.FlashSale = flashSale.gameObject;
         flashSale.Panel = Blanks<GameObject>(8);
         // Short of stones, the fusion screen sells the flash sale's offer 7: 100 of each colour.
-        Label("Text", hollows.BuyStonePanel.transform).text = "宝石不足，是否花费150钻石购买各色宝石*100？";
-        Add<Button>("Buy", hollows.BuyStonePanel.transform).onClick.AddListener(() => flashSale.BtnBuy(7));
+        hollows.BuyStonePanel = Prompt("BuyStones", hollows.transform, "宝石不足，是否花费150钻石购买各色宝石*100？", ("Buy", () => flashSale.BtnBuy(7)));
         top.AllFace = new[] { main.FigureFace, main.WeaponFace, main.AddGemPanel, main.HollowsFace, main.PVPFace, main.TalentFace, main.PetFace, main.EndlessFace, main.NormalFace, main.PVPSetFace }
             .Select(f => f.transform).ToArray();
         // The buy prompts of the heroes and weapons, and the prompts of what is not open yet.

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -229,13 +227,8 @@ namespace Game.Tests
         public void An_escort_stage_is_lost_when_the_escorted_one_dies()
         {
             PlayerPrefs.SetInt("PassPoint", 2);
-            TextWriter console = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try { StartStage(3); }
-            finally { Console.SetOut(console); }
             // The escort waits for the fight screen.
-            Assert.DoesNotContain("Exception", output.ToString());
+            Assert.DoesNotContain("Exception", Printed(() => StartStage(3)));
             Guarder.guarder.SetReceiveAttack(Guarder.guarder.HP);
             Engine.RunSeconds(0.5f);
             Assert.True(UIManager.Self.FailUI.activeSelf);

@@ -64,16 +64,19 @@ namespace Game.Tests
         /// <summary>A typed command, as on the program's standard input.</summary>
         protected static void Type(string command) { Program.Execute(command); }
 
-        /// <summary>What the show command prints.</summary>
-        protected static string Screen()
+        /// <summary>What the game prints while it runs.</summary>
+        protected static string Printed(Action run)
         {
             TextWriter console = Console.Out;
-            var screen = new StringWriter();
-            Console.SetOut(screen);
-            try { Type("show"); }
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try { run(); }
             finally { Console.SetOut(console); }
-            return screen.ToString();
+            return output.ToString();
         }
+
+        /// <summary>What the show command prints.</summary>
+        protected static string Screen() { return Printed(() => Type("show")); }
 
         protected static T Active<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
