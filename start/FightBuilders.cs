@@ -271,9 +271,9 @@ public static partial class SceneBuilders
 
         // The arena: the rivals' fighters, the score a win adds, and the result screens.
         arenaFighters = Enumerable.Range(0, 5).Select(i => RivalPrefab(i, ui, number, crit, miss, bar, orb)).ToArray();
-        ui.EnemyPlayHpSlider = Add<Image>("RivalHp", f);
-        ui.EnemyPlayMpSlider = Add<Image>("RivalMp", f);
         fight.PVPUI = Obj("PVP", f, false);
+        ui.EnemyPlayHpSlider = Add<Image>("RivalHp", fight.PVPUI.transform);
+        ui.EnemyPlayMpSlider = Add<Image>("RivalMp", fight.PVPUI.transform);
         fight.PVPVS = Obj("VS", f, false);
         PVPSuccess pvpWin = Add<PVPSuccess>("PVPSuccess", root, false);
         ui.PVPSuccessPanel = pvpWin.gameObject;

@@ -26,6 +26,8 @@ public class LoadInterface : MonoBehaviour
         {
             yield return null;
         }
+        // A fight left hides what it spawned, so no enemy it leaves standing runs on.
+        if (isExit) UIManager.Self.pool.HideSpawns();
         yield return null;
         if (Names == "kong")
         {

@@ -48,8 +48,6 @@ public class PVPFail : MonoBehaviour
     public void BtnExit()
     {
         PVPInterfaceManager.isPvP = false;
-        // The rival left standing leaves with the fight, as the other exits of a fight clear it.
-        foreach (Enemy rival in Data.Self._Enemys.ToArray()) rival.gameObject.SetActive(false);
         Data.Self._Enemys.Clear();
         this.gameObject.SetActive(false);
         LoadInterface.isExit = true;

@@ -118,16 +118,6 @@ public class Player : MonoBehaviour
         {
             ATMData atm = Loading.atm[playType];
             ATMData a = RolesManager.Instances.CalculateRoleAttribute(atm, RolesManager.Instances.QueryRole_WeaponID(atm.name), Loading.ReadLevel(atm.name));
-            // Each talent adds its value as the talent screen shows it: base + level * step.
-            foreach (TalentData t in Loading.talent)
-            {
-                int level = Loading.ReadLevel(t.name);
-                a.mp += t.mp + level * t.addmp;
-                a.crit += t.crit + level * t.addcrit;
-                a.hp += t.hp + level * t.addhp;
-                a.hit += t.hit + level * t.addhit;
-                a.dodge += t.dodge + level * t.adddodge;
-            }
             SetAttribute(a);
         }
     }

@@ -132,6 +132,14 @@ public class Pool : MonoBehaviour
 				return _Targets [TargetDic [obj.name]].GetSpawn (pos, rot, parentTF, IsRectTransform);
 		}
 
+		/// <summary>Hides every spawned object, as the defeat screen does when a fight ends.</summary>
+		public void HideSpawns ()
+		{
+				for (int i = 0; i < _Targets.Length; i++)
+						for (int j = 0; j < _Targets [i].SpawnObjs.Count; j++)
+								_Targets [i].SpawnObjs [j].SetActive (false);
+		}
+
 		void checkPool ()
 		{
 		}

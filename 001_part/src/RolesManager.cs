@@ -245,6 +245,17 @@ public class RolesManager : MonoBehaviour {
 		loadattribute.hp5s = loadattribute.stoneAttribute.hp5s;
 		loadattribute.suckBlood = loadattribute.stoneAttribute.blood;
 		loadattribute.critDamage = loadattribute.stoneAttribute.critDamage;
+		// Each talent adds its value as the talent screen shows it: base + level * step. So a
+		// talent's level-up raises the power, and the hero fights with it.
+		foreach (TalentData t in Loading.talent)
+		{
+			int level = Loading.ReadLevel(t.name);
+			loadattribute.mp += t.mp + level * t.addmp;
+			loadattribute.crit += t.crit + level * t.addcrit;
+			loadattribute.hp += t.hp + level * t.addhp;
+			loadattribute.hit += t.hit + level * t.addhit;
+			loadattribute.dodge += t.dodge + level * t.adddodge;
+		}
 		return loadattribute;
 	}
 

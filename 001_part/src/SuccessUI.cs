@@ -306,6 +306,7 @@ public class SuccessUI : MonoBehaviour {
     }
 
     public void ButtReturn() {
+        UIManager.Self.pool.HideSpawns();
         Application.LoadLevel("kong");
         this.gameObject.SetActive(false);
         UIManager.Self.mainUI.SetActive(true);

@@ -333,6 +333,11 @@ public class UIManager : MonoBehaviour
 
                 StartCoroutine(waitTime(1.5f));
             }
+            // Pressed during a skill, no rage attack starts: the fight can still be paused.
+            else if (FightUI.fighUI)
+            {
+                FightUI.fighUI.canpause = false;
+            }
         }
     }
     IEnumerator waitTime(float s)

@@ -726,9 +726,8 @@ public class ZhuFu_UIManager : MonoBehaviour {
         Logment.self.setPageGoto(log);
 
         SnowDataManager.PackageClear = true;
-        // Selects the last gem, which is the most recent draw. If the bag is empty this becomes
-        // -1.
-        PackageManager.PackageID = SnowDataManager.PackageList.Count - 1;
+        // Selects the last gem, which is the most recent draw, or slot 0 if the bag is empty.
+        PackageManager.PackageID = Mathf.Max(SnowDataManager.PackageList.Count - 1, 0);
         SnowDataManager.ShowChoose = true;
     }
 

@@ -55,7 +55,7 @@ namespace UnityEngine
         static Store store;
         static string loadedPath;
 
-        static string Path { get { return System.IO.Path.GetFullPath(Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS") ?? "playerprefs.json"); } }
+        internal static string Path { get { return System.IO.Path.GetFullPath(Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS") ?? "playerprefs.json"); } }
 
         static Store Current
         {

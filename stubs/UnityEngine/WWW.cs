@@ -1,7 +1,9 @@
 // Stand-in of the Unity engine's WWW and AssetBundle: a real, asynchronous HTTP GET. The
 // UNITY_WWW_HOST setting (for example http://127.0.0.1:8190) sends every request to that host
 // with its own path and query, so the code's fixed web addresses reach this machine.
+// LoadFromCacheOrDownload keeps what it downloaded, per address and version, beside the save.
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -20,11 +22,20 @@ namespace UnityEngine
         byte[] data;
         string failure;
 
-        public WWW(string url)
+        public WWW(string url) : this(url, null) { }
+
+        /// <summary>A GET whose answer is kept in the cache file, or read from it once it is there.</summary>
+        WWW(string url, string cache)
         {
             this.url = url;
+            if (cache != null && File.Exists(cache))
+            {
+                data = File.ReadAllBytes(cache);
+                task = Task.CompletedTask;
+                return;
+            }
             System.Threading.Interlocked.Increment(ref pending);
-            task = Fetch(Redirect(url));
+            task = Fetch(Redirect(url), cache);
         }
 
         public string url { get; private set; }
@@ -37,7 +48,7 @@ namespace UnityEngine
             return Uri.TryCreate(url, UriKind.Absolute, out u) ? host.TrimEnd('/') + u.PathAndQuery : host.TrimEnd('/') + "/" + url.TrimStart('/');
         }
 
-        async Task Fetch(string address)
+        async Task Fetch(string address, string cache)
         {
             try
             {
@@ -46,6 +57,11 @@ namespace UnityEngine
                     byte[] body = await r.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                     if (r.IsSuccessStatusCode) data = body;
                     else failure = (int)r.StatusCode + " " + r.ReasonPhrase;
+                    if (data != null && cache != null)
+                    {
+                        Directory.CreateDirectory(Path.GetDirectoryName(cache));
+                        File.WriteAllBytes(cache, body);
+                    }
                 }
             }
             catch (Exception e) { failure = e.InnerException?.Message ?? e.Message; }
@@ -60,7 +76,10 @@ namespace UnityEngine
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public AssetBundle assetBundle { get { return isDone && data != null ? new AssetBundle(data) : null; } }
 
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+        public static WWW LoadFromCacheOrDownload(string url, int version)
+        {
+            return new WWW(url, Path.Combine(PlayerPrefs.Path + ".cache", version + "_" + Uri.EscapeDataString(url)));
+        }
         public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
         public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
         public void Dispose() { }

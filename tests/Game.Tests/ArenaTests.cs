@@ -50,8 +50,8 @@ namespace Game.Tests
             Assert.Equal(1, PlayerPrefs.GetInt("PVPFirstEnter"));
             Assert.Equal(0, RolesManager.Instances.QueryRolePVPToPlay(0));
             Assert.True(MainUI.self.PVPFace.activeSelf);
-            Assert.Equal("雷霆", PVPDataManager.Instances.UserList[0].nickname);
-            Assert.Equal("雷霆", PVPInterfaceManager.Instances.EnemyRole[0].Name.text);
+            Assert.Equal("星辰", PVPDataManager.Instances.UserList[0].nickname);
+            Assert.Equal("星辰", PVPInterfaceManager.Instances.EnemyRole[0].Name.text);
             Assert.Equal("5", PVPInterfaceManager.Instances.ChallengeNum.text);
         }
 

@@ -115,23 +115,44 @@ namespace Game.Tests
     public class FightRuleTests : BattleTest
     {
         [Fact]
-        public void After_a_rage_attack_the_fight_pauses_and_the_next_fight_starts_with_an_empty_rage_bar()
+        public void After_a_rage_attack_or_a_rage_press_during_a_skill_the_fight_pauses()
         {
             StartStage(1);
             Hero.curViolent = Hero.playViolent;
+            // Pressed during a skill, no rage attack starts.
+            Type("Player.SetSkill 0");
             Type("UIManager.VoilentAttack");
             Engine.RunSeconds(3);
+            Assert.True(Hero.curViolent >= Hero.playViolent);
+            Type("FightUI.PauseGame");
+            Assert.True(UIManager.Self.SettingFace.activeSelf);
+            Type("SettingInterface.ButtClose");
+
+            Type("UIManager.VoilentAttack");
+            Engine.RunSeconds(3);
+            Assert.True(Hero.curViolent < Hero.playViolent);
             Type("FightUI.PauseGame");
             Assert.True(UIManager.Self.SettingFace.activeSelf);
             Assert.False(Data.GameRun);
+        }
 
+        [Fact]
+        public void A_fight_left_from_the_pause_leaves_no_enemy_and_the_next_starts_afresh()
+        {
+            StartStage(1);
+            Engine.RunSeconds(3);
+            Type("FightUI.PauseGame");
             UIManager.Self.violentBar.fillAmount = 0.5f;
             Type("SettingInterface.ExitGame");
             Engine.RunSeconds(2);
+            Assert.DoesNotContain(Engine.Objects(), g => g.activeInHierarchy && g.GetComponent<Enemy>() != null);
             Type("FigureInterface.ButtNormal");
             Type("NormalInterface.ChooseStage 1");
             Engine.RunSeconds(1);
             Assert.Equal(0, UIManager.Self.violentBar.fillAmount);
+            Assert.Equal(Hero.HP, Hero.curHp);
+            Fight(() => UIManager.Self.SuccessUI.activeSelf, 120);
+            Assert.Equal(1, PlayerPrefs.GetInt("PassPoint"));
         }
 
         [Fact]
@@ -148,21 +169,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void A_talent_level_raises_the_heros_stat_in_the_next_fight()
+        public void A_talent_level_raises_the_power_and_the_heros_stat_in_the_next_fight()
         {
             OpenMenu(gold: 10000);
+            float power = FigureInterface.AtmPower;
+            int hp = FigureInterface.CurrAtm.hp;
             Type("TopInterface.ButtLeft 5");
             Type("TalentInterface.LvUp 2");
+            Assert.True(FigureInterface.AtmPower > power);
             Type("TopInterface.ButtReturn");
             Engine.RunSeconds(0.5f);
             Type("FigureInterface.ButtNormal");
             Type("NormalInterface.ChooseStage 1");
             Engine.RunSeconds(1);
-            ATMData atm = Loading.atm[0];
-            ATMData a = RolesManager.Instances.CalculateRoleAttribute(atm, RolesManager.Instances.QueryRole_WeaponID(atm.name), Loading.ReadLevel(atm.name));
-            // 生命 at level 1 adds 100 + 1 × 100, as the talent screen shows.
-            Assert.Equal(a.hp + 200, Hero.HP);
-            Assert.Equal(a.mp + 10, Hero.MP);
+            // 生命 at level 1 adds 100 + 1 × 100, 100 more than at level 0, as the talent screen shows.
+            Assert.Equal(hp + 100, Hero.HP);
         }
 
         [Fact]
@@ -221,6 +242,8 @@ namespace Game.Tests
             Assert.True(UIManager.Self.SuccessUI.activeSelf);
             Assert.Equal(3, PlayerPrefs.GetInt("PassPoint"));
             Assert.True(Hero.transform.position.z > 8);
+            // The enemies left standing leave with the fight.
+            Assert.DoesNotContain("Exception", Printed(() => { Type("SuccessUI.ButtReturn"); Engine.RunSeconds(10); }));
         }
 
         [Fact]

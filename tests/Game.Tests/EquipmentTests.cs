@@ -133,5 +133,18 @@ namespace Game.Tests
             Assert.Equal(bag, SnowDataManager.PackageList.Count);
             Assert.NotNull(SnowDataManager.ATM_List[0][0]);
         }
+
+        [Fact]
+        public void A_one_key_bless_short_of_gold_leaves_the_bag_empty()
+        {
+            OpenMenu(gold: 500);
+            Type("TopInterface.ButtLeft 2");
+            Type("AddGem.BlessButton");
+            string printed = Printed(() => { Type("ZhuFu_UIManager.YiJianZhuFu"); Engine.RunSeconds(1); });
+            Assert.DoesNotContain("Exception", printed);
+            Assert.Contains("您的金币不足！", Screen());
+            Assert.Empty(SnowDataManager.PackageList);
+            Assert.Equal(500, GoodsManager.Gold);
+        }
     }
 }
