@@ -225,6 +225,9 @@ public static partial class SceneBuilders
         fight.Weapon2Free = Obj("Free4", f, false);
         fight.bosslaile = Obj("BossComing", f, false);
         fight.NorNum2Image = Label("Stage", f);
+        // The escort's progress to its goal and, beside it, its health; shown on an escort stage.
+        fight.PlanePos = Add<Slider>("PlanePos", f, false);
+        fight.PlaneBlood = Add<Slider>("PlaneBlood", fight.PlanePos.transform);
         fight.EndNum2Image = Label("Floor", f);
 
         // The win and defeat screens.
@@ -346,7 +349,8 @@ public static partial class SceneBuilders
         pvp.GoldNum = Label("Gold", pvp.RankPanel.transform);
         pvp.BtnGet = Obj("Get", pvp.RankPanel.transform);
         pvp.Geted = Obj("Got", pvp.RankPanel.transform, false);
-        pvp.buyCNPanel = Obj("BuyChallenges", a, false);
+        pvp.BuyChallengeTimesButton = Wire("BuyChallengeTimesButton", a, (UnityEngine.Events.UnityAction)pvp.BtnBuyChallengeNum).gameObject;
+        pvp.buyCNPanel = Prompt("BuyChallenges", a, "是否花费100钻石购买5次挑战？", ("BuyChallengeNum", pvp.BuyChallengeNum), ("Close", pvp.BtnExitBCNPanel));
         pvp.TipsOfBuyAoteman = Obj("BuyHero", a, false);
 
         PvPFirstEnterSet set = Add<PvPFirstEnterSet>("PVPSet", menu, false);

@@ -59,7 +59,11 @@ public static class Program
         object[] arguments = method.GetParameters()
             .Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, values[i]) : Convert.ChangeType(values[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture))
             .ToArray();
-        method.Invoke(obj, arguments);
+        // A handler wired to buttons is reached by tapping one of them that is shown; with none
+        // shown the call is refused.
+        var wired = SceneBuilders.Wired.Where(w => w.handler.DeclaringType == method.DeclaringType && w.handler.Name == method.Name && w.arguments.SequenceEqual(arguments)).ToList();
+        if (wired.Count == 0) method.Invoke(obj, arguments);
+        else (wired.FirstOrDefault(w => w.button && w.button.gameObject.activeInHierarchy && w.button.interactable).button ?? throw new ArgumentException("no button for " + line)).onClick.Invoke();
         Engine.Step();
     }
 
@@ -83,7 +87,7 @@ public static class Program
     /// <summary>A tap on the button of the active object of that name (a button with no handler of its own in the code).</summary>
     static void Click(string name)
     {
-        GameObject target = Engine.Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? throw new ArgumentException("no active " + name);
+        GameObject target = Engine.Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy && g.GetComponent<UnityEngine.UI.Button>()?.interactable != false) ?? throw new ArgumentException("no active " + name);
         UnityEngine.UI.Button button = target.GetComponent<UnityEngine.UI.Button>() ?? throw new ArgumentException(name + " has no button");
         button.onClick.Invoke();
         Engine.Step();
@@ -107,9 +111,12 @@ public static class Program
         if (!t.gameObject.activeInHierarchy) return false;
         UnityEngine.UI.Text label = t.GetComponent<UnityEngine.UI.Text>();
         UnityEngine.UI.Image image = t.GetComponent<UnityEngine.UI.Image>();
+        // By name, so that a blank placeholder is not given a slider it lacks.
+        UnityEngine.UI.Slider slider = t.gameObject.GetComponent("Slider") as UnityEngine.UI.Slider;
         string line = new string(' ', depth * 2) + t.name;
         if (label != null && label.text.Length > 0) line += ": " + label.text;
         else if (image != null && image.fillAmount < 1) line += ": " + Math.Round(image.fillAmount * 100) + "%";
+        else if (slider != null) line += ": " + Math.Round((slider.value - slider.minValue) / (slider.maxValue - slider.minValue) * 100) + "%";
         bool own = line.Contains(": ") || !t.name.Contains("(Clone)") && (t.GetComponent<UnityEngine.UI.Button>() != null || t.gameObject.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c.gameObject == t.gameObject && !(c is Pool) && c.GetType().Assembly == typeof(Program).Assembly));
         var children = new System.Text.StringBuilder();
         bool any = false;

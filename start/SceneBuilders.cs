@@ -3,6 +3,7 @@
 // them up, and sets the references and array lengths the jobs read; everything else stays a
 // blank placeholder, as an empty scene object's fields would be.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -74,8 +75,23 @@ public static partial class SceneBuilders
     {
         GameObject prompt = Obj(name, parent, false);
         Label("Text", prompt.transform).text = text;
-        foreach (var button in buttons) Add<Button>(button.name, prompt.transform).onClick.AddListener(button.click);
+        foreach (var button in buttons) Wire(button.name, prompt.transform, button.click);
         return prompt;
+    }
+
+    /// <summary>
+    /// The buttons wired to the game's handlers: the handler, its arguments and the button. A
+    /// typed call of a handler with those arguments needs one of its buttons shown (Program).
+    /// </summary>
+    public static List<(System.Reflection.MethodInfo handler, object[] arguments, Button button)> Wired = new List<(System.Reflection.MethodInfo, object[], Button)>();
+
+    /// <summary>A button under parent whose click calls the handler with the arguments, as a scene's button would.</summary>
+    static Button Wire(string name, Transform parent, Delegate handler, params object[] arguments)
+    {
+        Button button = Add<Button>(name, parent);
+        button.onClick.AddListener(() => handler.DynamicInvoke(arguments));
+        Wired.Add((handler.Method, arguments, button));
+        return button;
     }
 
     /// <summary>A Text under parent, shown by the show command.</summary>
@@ -195,6 +211,7 @@ public static partial class SceneBuilders
         figure.names = Blanks<Sprite>(5);
         figure.LV = Label("Level", figure.transform);
         figure.Power = Label("Power", figure.transform);
+        figure.ButtLevelup = Wire("ButtLevelup", figure.transform, (UnityEngine.Events.UnityAction)figure.LevelUp).gameObject;
         LvUpInterface levelUp = Add<LvUpInterface>("LevelUp", menu, false);
         main.LevelUpFace = levelUp.gameObject;
         levelUp.SmallBookNum = Label("SmallBooks", levelUp.transform);
@@ -209,14 +226,15 @@ public static partial class SceneBuilders
         talent.NeedMoney = Labels(5, "Cost", talent.transform);
         talent.Attr0 = Labels(5, "Now", talent.transform);
         talent.Attr1 = Labels(5, "Next", talent.transform);
-        talent.BtnLvUp = Blanks<GameObject>(5);
+        talent.BtnLvUp = Enumerable.Range(0, 5).Select(i => Wire("BtnLvUp" + i, talent.transform, (Action<int>)talent.LvUp, i).gameObject).ToArray();
         talent.Maxlv = Blanks<GameObject>(5);
         talent.point = Blanks<GameObject>(5);
         talent.shengji = Prefab("shengji", data.UiPool);
 
-        // The Mall: the gold and diamond packs, pay points 101 to 106, through billing.
+        // The Mall: the gold and diamond packs, pay points 101 to 106, through billing, and its close button.
         main.MallFace = Prompt("Mall", menu, "商城", Enumerable.Range(101, 6)
-            .Select(n => ("Pay" + n, (UnityEngine.Events.UnityAction)(() => PopWindow.Instance.SetPayPoint(n, string.Empty)))).ToArray());
+            .Select(n => ("Pay" + n, (UnityEngine.Events.UnityAction)(() => PopWindow.Instance.SetPayPoint(n, string.Empty))))
+            .Append(("Close", () => main.MallFace.SetActive(false))).ToArray());
         WeaponInterface weapon = Add<WeaponInterface>("Weapon", menu, false);
         main.WeaponFace = weapon.gameObject;
         weapon.Name = Label("Name", weapon.transform);
@@ -229,7 +247,7 @@ public static partial class SceneBuilders
         weapon.Equipped = Obj("Equipped", weapon.transform);
         weapon.BtnLvUp = Obj("Upgrade", weapon.transform);
         weapon.RecommendW = Obj("Recommend", weapon.transform);
-        Add<Button>("BuyRecommend", weapon.RecommendW.transform).onClick.AddListener(weapon.BuyRecommend);
+        Wire("BuyRecommend", weapon.RecommendW.transform, (UnityEngine.Events.UnityAction)weapon.BuyRecommend);
         WeaponLvUpFace weaponLevelUp = Add<WeaponLvUpFace>("WeaponLevelUp", menu, false);
         main.WeaponLvupface = weaponLevelUp.gameObject;
         weaponLevelUp.WStone = Label("WeaponStones", weaponLevelUp.transform);
@@ -274,10 +292,15 @@ public static partial class SceneBuilders
         main.EndlessFace = endless.gameObject;
         endless.TSurplusTimes = Label("Tries", endless.transform);
         endless.BestSC = Label("Best", endless.transform);
+        // Starting a run: paid (0) or a try (1); the "1" buttons show while tries remain.
+        endless.jipo = Wire("jipo", endless.transform, (Action<int>)endless.ButtBegin, 0).gameObject;
+        endless.jipo1 = Wire("jipo1", endless.transform, (Action<int>)endless.ButtBegin, 1).gameObject;
+        endless.yijian = Wire("yijian", endless.transform, (Action<int>)endless.Onekey, 0).gameObject;
+        endless.yijian1 = Wire("yijian1", endless.transform, (Action<int>)endless.Onekey, 1).gameObject;
         BuildArena(main, menu);
         ZhuFu_UIManager bless = Add<ZhuFu_UIManager>("Bless", menu, false);
         main.BlessPanel = bless.gameObject;
-        bless.BlessButton = Enumerable.Range(0, 5).Select(i => Add<Button>("Bless" + i, bless.transform)).ToArray();
+        bless.BlessButton = Enumerable.Range(0, 5).Select(i => Wire("BlessButton" + i, bless.transform, (Action<int>)bless.BlessControl, i)).ToArray();
         bless.ShowInformations = Blanks<GameObject>(5);
         bless.ShowFree = Blanks<GameObject>(5);
         bless.BlessPrice = new[] { 1000, 2000, 4000, 8000, 16000 };
@@ -305,9 +328,12 @@ public static partial class SceneBuilders
         snow.Barrierlayer = Obj("Barrier", menu, false);
         FlashSaleFace flashSale = Add<FlashSaleFace>("FlashSale", menu, false);
         main.FlashSale = flashSale.gameObject;
-        flashSale.Panel = Blanks<GameObject>(8);
+        // The offers, of which the one drawn is shown, each with its buy button.
+        flashSale.Panel = Enumerable.Range(0, 8).Select(i => Obj("Panel" + i, flashSale.transform, false)).ToArray();
+        for (int i = 0; i < flashSale.Panel.Length; i++) Wire("BtnBuy", flashSale.Panel[i].transform, (Action<int>)flashSale.BtnBuy, i);
         // Short of stones, the fusion screen sells the flash sale's offer 7: 100 of each colour.
-        hollows.BuyStonePanel = Prompt("BuyStones", hollows.transform, "宝石不足，是否花费150钻石购买各色宝石*100？", ("Buy", () => flashSale.BtnBuy(7)));
+        hollows.BuyStonePanel = Prompt("BuyStones", hollows.transform, "宝石不足，是否花费150钻石购买各色宝石*100？");
+        Wire("Buy", hollows.BuyStonePanel.transform, (Action<int>)flashSale.BtnBuy, 7);
         top.AllFace = new[] { main.FigureFace, main.WeaponFace, main.AddGemPanel, main.HollowsFace, main.PVPFace, main.TalentFace, main.PetFace, main.EndlessFace, main.NormalFace, main.PVPSetFace }
             .Select(f => f.transform).ToArray();
         // The buy prompts of the heroes and weapons, and the prompts of what is not open yet.
@@ -330,7 +356,9 @@ public static partial class SceneBuilders
         day.GiftImg = new Image[7];
         for (int i = 0; i < day.GiftImg.Length; i++) day.GiftImg[i] = Add<Image>("Gift" + i, day.transform);
         day.CurrDay = Blanks<GameObject>(3);
-        day.buttGet = Obj("Get", day.transform);
+        day.buttGet = Wire("buttGet", day.transform, (UnityEngine.Events.UnityAction)day.ButtGet).gameObject;
+        // The reward popup then covers the claim button until the panel closes.
+        day.buttGet.GetComponent<Button>().onClick.AddListener(() => day.buttGet.SetActive(false));
         day.yilingqu = Label("Claimed", day.transform, false).gameObject;
         day.yilingqu.GetComponent<Text>().text = "已领取";
         day.Today = Obj("Today", day.transform).transform;

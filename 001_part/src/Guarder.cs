@@ -37,6 +37,7 @@ public class Guarder : MonoBehaviour
         if (!started && FightUI.fighUI && FightUI.fighUI.gameObject.activeInHierarchy && FightUI.Run)
         {
             started = true;
+            FightUI.fighUI.PlaneBlood.value = 1;
             FightUI.fighUI.Continue();
         }
         if (!Data.GameRun)

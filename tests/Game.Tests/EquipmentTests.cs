@@ -109,11 +109,12 @@ namespace Game.Tests
             Type("ZhuFu_UIManager.BlessControl 0");
             Engine.RunSeconds(2.5f);
             Assert.Equal(10000, GoodsManager.Gold);
-            // A draw can give a fragment (colour 0); the free draws, then gold, go on to a gem.
+            // A draw can give a fragment (colour 0); the free draws, then gold, go on to a gem,
+            // each at the tier whose button is open.
             int gem = SnowDataManager.PackageList.FindIndex(g => g.color > 0);
             for (int i = 0; i < 12 && gem < 0; i++)
             {
-                Type("ZhuFu_UIManager.BlessControl 0");
+                Type("ZhuFu_UIManager.BlessControl " + System.Array.FindIndex(Active<ZhuFu_UIManager>().BlessButton, b => b.interactable));
                 Engine.RunSeconds(2.5f);
                 gem = SnowDataManager.PackageList.FindIndex(g => g.color > 0);
             }

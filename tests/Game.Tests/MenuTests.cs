@@ -122,6 +122,10 @@ namespace Game.Tests
             Assert.Equal(100000 - (10 * 1000 + 500 * 45), GoodsManager.Gold);
             Assert.False(talent.BtnLvUp[2].activeSelf);
             Assert.Equal("满级", talent.Attr1[2].text);
+            // Its button hidden, the typed tap is refused and takes nothing.
+            Assert.Throws<System.ArgumentException>(() => Type("TalentInterface.LvUp 2"));
+            Assert.Equal(10, Loading.ReadLevel("生命"));
+            Assert.Equal(100000 - (10 * 1000 + 500 * 45), GoodsManager.Gold);
         }
 
         [Fact]
