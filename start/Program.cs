@@ -36,7 +36,7 @@ public static class Program
     /// "click Name" taps the button of the active object of that name, "input Name text" types
     /// into its input field, "move X Z" holds the joystick at that direction,
     /// "Type.Method args" calls that public method on the active object of that type, as a tap
-    /// on the button wired to it, and runs a frame after it.
+    /// on the button wired to it (refused while no such button is shown), and runs a frame after it.
     /// </summary>
     public static void Execute(string line)
     {
@@ -84,7 +84,7 @@ public static class Program
         field.text = text;
     }
 
-    /// <summary>A tap on the button of the active object of that name (a button with no handler of its own in the code).</summary>
+    /// <summary>A tap on the button of the active object of that name, while it can be tapped (a prompt's button, a tutorial step).</summary>
     static void Click(string name)
     {
         GameObject target = Engine.Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy && g.GetComponent<UnityEngine.UI.Button>()?.interactable != false) ?? throw new ArgumentException("no active " + name);
