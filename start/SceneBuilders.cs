@@ -357,8 +357,6 @@ public static partial class SceneBuilders
         for (int i = 0; i < day.GiftImg.Length; i++) day.GiftImg[i] = Add<Image>("Gift" + i, day.transform);
         day.CurrDay = Blanks<GameObject>(3);
         day.buttGet = Wire("buttGet", day.transform, (UnityEngine.Events.UnityAction)day.ButtGet).gameObject;
-        // The reward popup then covers the claim button until the panel closes.
-        day.buttGet.GetComponent<Button>().onClick.AddListener(() => day.buttGet.SetActive(false));
         day.yilingqu = Label("Claimed", day.transform, false).gameObject;
         day.yilingqu.GetComponent<Text>().text = "已领取";
         day.Today = Obj("Today", day.transform).transform;

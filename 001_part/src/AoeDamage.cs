@@ -21,7 +21,7 @@ public class AoeDamage : MonoBehaviour
 	    {
 	        gameObject.SetActive(false);
 	    }
-	    if (t <= 0f)
+	    if (t <= 0f && null != PlayerManager.playmanager.curPlay)
 	    {
 
 	        //判断与玩家直接的距离
@@ -34,6 +34,10 @@ public class AoeDamage : MonoBehaviour
 	        {
 	            t = 3f;
 	        }			
+	        else
+	        {
+	            t = float.MaxValue;
+	        }
 	    }
 	    else
 	    {
@@ -44,6 +48,7 @@ public class AoeDamage : MonoBehaviour
     public void Instatiates(int damages)
     {
         damage = damages;
+        t = 0f;
     }
 
 

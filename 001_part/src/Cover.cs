@@ -776,15 +776,14 @@ public class DayGiftFace : MonoBehaviour
     void OnEnable()
     {
         Received = PlayerPrefs.GetInt("Received", 0);
-        // After six claims the panel shows claimed. The else below can switch the button back on
-        // whenever the last claim was not today.
+        // After six claims the panel shows claimed, whatever day the last claim was.
         if (Received > 5)
         {
             yilingqu.SetActive(true);
             buttGet.SetActive(false);
         }
 
-        if (PlayerPrefs.GetInt("DayNum") == DateTime.Today.DayOfYear)
+        else if (PlayerPrefs.GetInt("DayNum") == DateTime.Today.DayOfYear)
         {
 
             yilingqu.SetActive(true);
@@ -861,8 +860,10 @@ public class DayGiftFace : MonoBehaviour
         TopInterface.self.UpdateDiamond();
         PlayerPrefs.SetInt("DayNum", DateTime.Today.DayOfYear);
         // Only the saved count is increased. The field keeps the old value until the panel is
-        // enabled again, so the copy below shows the slot just paid.
+        // enabled again, so the copy below shows the slot just paid; the button is hidden so the
+        // same day cannot be claimed again before the panel closes.
         PlayerPrefs.SetInt("Received", Received + 1);
+        buttGet.SetActive(false);
         // A copy of the claimed slot is shown under Get_get as the reward popup.
         g = Instantiate(GiftImg[Received].transform) as Transform;
         g.SetParent(Get_get);

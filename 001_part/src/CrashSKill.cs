@@ -122,8 +122,8 @@ public class CrashSKill : MonoBehaviour
     }
 
     /// <summary>
-    /// currushpre, temprun and isRush are not reset here. They are only zeroed when a phase
-    /// completes.
+    /// currushpre, temprun and isRush are reset here too, so a charge cut off by a state change
+    /// does not carry over into the next use.
     /// </summary>
     void OnEnable()
     {
@@ -131,6 +131,9 @@ public class CrashSKill : MonoBehaviour
         enemy._Animator.speed = 1;
         delayTime = 0;
         currush = 0;
+        currushpre = 0;
+        temprun = 0;
+        isRush = false;
 
         // LookRotation gets a zero vector if the player stands exactly on the enemy.
         Vector3 diff = PlayerManager.playmanager.curPlay.ThisTF.position - enemy.ThisTF.position;

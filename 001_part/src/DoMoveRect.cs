@@ -41,9 +41,9 @@ public class DoMoveRect : MonoBehaviour
 	}
 	IEnumerator domove()
 	{
-		// The delay uses scaled time even when isUnscaled is set, so it waits while timeScale is
-		// 0.
-		yield return new WaitForSeconds(delay);
+		// WaitForSeconds uses scaled time, so with isUnscaled the tween's own delay, which runs on
+		// unscaled time too, takes its place and the move starts while timeScale is 0.
+		yield return new WaitForSeconds(isUnscaled ? 0 : delay);
 		Tweener t = ThisTF.DOAnchorPos3D(GoalV3 , Time, false).SetEase(DG.Tweening.Ease.Linear);
 		if (IsLoop){
 			// -1 means loop forever.
@@ -52,6 +52,7 @@ public class DoMoveRect : MonoBehaviour
 		if(isUnscaled)
 		{
 			t.SetUpdate(true);
+			t.SetDelay(delay);
 		}
 	}
 }

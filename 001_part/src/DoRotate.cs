@@ -24,11 +24,12 @@ public class DoRotate : MonoBehaviour {
 
     void OnEnable()
     {
-        if (IsLoop)
+        // A yoyo loop runs alone: it is the only tween on the transform.
+        if (IsLoop && !yoyoLoop)
         {
             ThisTF.DOLocalRotate(RotateV3, Time, RotateMode.FastBeyond360).SetEase( Ease.Linear).SetLoops(-1);
         }
-        else
+        else if (!yoyoLoop)
         {
             ThisTF.DOLocalRotate(RotateV3, Time, RotateMode.FastBeyond360).SetEase(Ease.Linear);
         }

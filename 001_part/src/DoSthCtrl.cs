@@ -56,8 +56,8 @@ public class DoSthCtrl : MonoBehaviour
         if (PlayT >= 0)
         {
             scripts.transform.DOPause();
-            if (transform.GetComponent<Image>())
-                transform.GetComponent<Image>().DOPause();
+            if (scripts.GetComponent<Image>())
+                scripts.GetComponent<Image>().DOPause();
 
             // Rotation and scale are reset to identity while paused, so the pose during the pause
             // is not the one where the tween stopped.
@@ -77,8 +77,8 @@ public class DoSthCtrl : MonoBehaviour
         if (PauseT >= 0)
         {
             scripts.transform.DOPlay();
-            if (transform.GetComponent<Image>())
-                transform.GetComponent<Image>().DOPlay();
+            if (scripts.GetComponent<Image>())
+                scripts.GetComponent<Image>().DOPlay();
             StartCoroutine("Pause");
         }
 

@@ -20,6 +20,7 @@ public class DownloadPrefab : MonoBehaviour
 				WWW bundle = WWW.LoadFromCacheOrDownload (PathURL, Data.Self.nextVersion);
 				yield return bundle;
 				Object mainScene = bundle.assetBundle.Load ("Scene");
+				Instantiate (mainScene);
 				// Unload(false) frees the bundle but keeps loaded assets alive.
 				bundle.assetBundle.Unload (false);
 		}

@@ -392,8 +392,8 @@ public class Enemy : MonoBehaviour
 			notbodyrenders [i].material = notbodyMaterial;
 		}
         // Registration is split by type: Paotai goes in _Batterys, Box in _Boxs, and everything
-        // else in _Enemys unless adddata is set. OnDisable removes Paotai from _Batterys and
-        // removes the other types from _Enemys.
+        // else in _Enemys unless adddata is set. OnDisable removes Paotai from _Batterys, Box
+        // from _Boxs and the other types from _Enemys.
         if (enemyType == EnemyType.Paotai)
         {
 			Data.Self._Batterys.Add (this);
@@ -473,6 +473,10 @@ public class Enemy : MonoBehaviour
         {
 			Data.Self._Batterys.Remove (this);
 		}
+        if (enemyType == EnemyType.Box)
+        {
+            Data.Self._Boxs.Remove(this);
+        }
 	}
 
 	void Start ()
@@ -1717,7 +1721,8 @@ public class Enemy : MonoBehaviour
                                         , true);
                                 }
                         }
-                        else
+                        // The guarder's branch above has already fired the volley when it is in range.
+                        else if (!Guarder.guarder || distanceToGuarder > _Attacks[CurAttackI].Distance)
                         {
 							for (int i = 0; i < _Attacks[CurAttackI].attackPoints.Length; i++) {
 								GameObject bullet = UIManager.Self.pool.Spawn (_Attacks[CurAttackI].attactPrefab, _Attacks[CurAttackI].attackPoints [i].position, _Attacks[CurAttackI].attackPoints [i].rotation).gameObject;
@@ -2120,6 +2125,7 @@ public class Enemy : MonoBehaviour
     //解除冰效果
     public void CloseEffect()
     {
+        _StateEnum = StateEnum.Idle;
         _Animator.speed = 1f;
         ThisRigidbody.isKinematic = false;
         iceEffect.CloseIceEffect();

@@ -816,9 +816,10 @@ public class FightUI : MonoBehaviour
 		}
 		else
 		{
-			// Marks the enemy slot dead before the count moves on. When the count reaches
-			// roleInfo.Length there is no next enemy, and the portraits stay as they are.
-			fighUI.PVPEnemyDead[enemyRoleCount++].SetActive(true);
+			// The count moves on to the next enemy. When it reaches roleInfo.Length there is no
+			// next enemy, and the portraits stay as they are. As on my side, the slot that
+			// receives the fallen head is marked dead.
+			enemyRoleCount++;
 			if (enemyRoleCount < PVPDataManager.roleInfo.Length)
 			{
 				UIManager.Self.EnemyPlayHpSlider.fillAmount = 1f;
@@ -829,6 +830,7 @@ public class FightUI : MonoBehaviour
 					fighUI.PVPEnemyRoleImage[0].sprite = fighUI.EnemyHeadImage.sprite;
 					fighUI.EnemyHeadImage.sprite = fighUI.HeadImg[PVPDataManager.roleInfo[enemyRoleCount].id];
 					fighUI.EnemyHeadImage.SetNativeSize();
+					fighUI.PVPEnemyDead[0].SetActive(true);
 				}
 				else
 				{
@@ -836,6 +838,8 @@ public class FightUI : MonoBehaviour
 					fighUI.PVPEnemyRoleImage[1].sprite = fighUI.EnemyHeadImage.sprite;
 					fighUI.EnemyHeadImage.sprite = fighUI.HeadImg[PVPDataManager.roleInfo[enemyRoleCount].id];
 					fighUI.EnemyHeadImage.SetNativeSize();
+					// The first fall marks slot 1 and the second slot 0, as myRoleCount counts down.
+					fighUI.PVPEnemyDead[2 - enemyRoleCount].SetActive(true);
 				}
 			}
 		}

@@ -26,7 +26,7 @@ public class GoodsManager : MonoBehaviour
 
 	public static GoodsManager goodsManager;
 
-	private int instances;
+	private static int instances;
 	
 	/// <summary>
 	/// Falls back to a scene search when the instance is requested before Start has run.
@@ -42,7 +42,7 @@ public class GoodsManager : MonoBehaviour
 
 	void Start ()
 	{
-		// instances is a per-object field that starts at 0, so each object sees 1 here.
+		// instances is shared by every object, so a second one logs an error and is not used.
 		instances++;
 		if (instances > 1)
 			Debug.LogError ("多个GoodsManager实例");

@@ -30,7 +30,7 @@ public class IceEffect : MonoBehaviour {
 		freezeEffect.SetActive (false);
 	}
 	void OnDisable () {
-		// StopCoroutine by name does not stop coroutines started by passing an IEnumerator.
+		// wait is started by name, so StopCoroutine by name stops it.
 		StopCoroutine ("wait");
 	}
 	public void meshSHow(bool isShow){
@@ -43,7 +43,7 @@ public class IceEffect : MonoBehaviour {
 	}
 	public void ShowIceEffect(float t){
 
-		StartCoroutine (wait (t));
+		StartCoroutine ("wait", t);
 
 	}
 	IEnumerator wait(float time){

@@ -172,9 +172,9 @@ public class NpcWave : MonoBehaviour {
 		else if(curEnemyNum >= maxEnemyCount)return;
 		
 		if(cancreat){
+			// distance starts afresh on each pass, so area is the one nearest the player now.
+			distance=100;
 			for(int i=0;i<Area.Length;i++){
-				// distance keeps the smallest distance found so far and is never reset, so area
-				// only moves when the player comes closer to some area than before.
 				if(Vector3.Distance(Area[i].position,PlayerManager.playmanager.curPlay.ThisTF.position)<distance){
 					distance=Vector3.Distance(Area[i].position,PlayerManager.playmanager.curPlay.ThisTF.position);
 					area=i;
@@ -285,10 +285,11 @@ public class NpcWave : MonoBehaviour {
 	}
 	public void guideCreate(int i){
 		for(int k=0;k<roads[i].roadPoint.Count;k++){
-			Enemy enemy=UIManager.Self.pool.Spawn(waves[i].enemys[Random.Range(0,waves[i].enemys.Length)].enemy,roads[i].roadPoint[k].position,Quaternion.identity).GetComponent<Enemy>();
-			enemy.CurLevel=waves[i].enemys[curwaveindex].level;
+			int e=Random.Range(0,waves[i].enemys.Length);
+			Enemy enemy=UIManager.Self.pool.Spawn(waves[i].enemys[e].enemy,roads[i].roadPoint[k].position,Quaternion.identity).GetComponent<Enemy>();
+			enemy.CurLevel=waves[i].enemys[e].level;
 			enemy.data_instatiate();
-			enemy.showUIblood=waves[curwave].enemys[curwaveindex].showUIblood;
+			enemy.showUIblood=waves[i].enemys[e].showUIblood;
 		}
 	}
 	 /// <summary>

@@ -28,7 +28,7 @@ public class PVPDataManager : MonoBehaviour
 
     public GameObject[] BattPlay;
 
-    private int instances = 0;
+    private static int instances = 0;
 
     private string uid = "123456789";
 
@@ -111,7 +111,7 @@ public class PVPDataManager : MonoBehaviour
             string url = GetUrlString(getListUrl + power);
             // With no reply text, offline sample JSON with five opponents is parsed instead, so
             // the arena panel can still open.
-            if (url == null)
+            if (string.IsNullOrEmpty(url))
             {
                 Debug.Log("网络延迟高，没有获取到数据");
                 url = "{\"status\":1,\"data\":[{\"uid\":\"1\",\"roleId\":\"0_2_-1\",\"nickname\":\"name\",\"icon\":0,\"vip\":true,\"power\":31501,\"score\":1},{\"uid\":\"2\",\"roleId\":\"0_-1_-1\",\"nickname\":\"name\",\"icon\":0,\"vip\":true,\"power\":31501,\"score\":2},{\"uid\":\"3\",\"roleId\":\"0_-1_-1\",\"nickname\":\"name\",\"icon\":0,\"vip\":true,\"power\":31501,\"score\":3},{\"uid\":\"4\",\"roleId\":\"0_-1_-1\",\"nickname\":\"name\",\"icon\":0,\"vip\":true,\"power\":31501,\"score\":5},{\"uid\":\"5\",\"roleId\":\"0_-1_-1\",\"nickname\":\"name\",\"icon\":0,\"vip\":true,\"power\":31501,\"score\":\"null\"}],\"myrank\":{\"rank\":false,\"score\":65}}";
@@ -132,8 +132,8 @@ public class PVPDataManager : MonoBehaviour
         if ((int)jd["status"] == 1)
         {
             JsonData dtLists = jd["data"];
-            // A null first entry stops here, before the panels are switched.
-            if (dtLists[0] == null)
+            // An empty list or a null first entry stops here, before the panels are switched.
+            if (dtLists.Count == 0 || dtLists[0] == null)
             {
                 Debug.LogError("没有玩家列表");
                 return;
@@ -256,7 +256,7 @@ public class PVPDataManager : MonoBehaviour
 
             string url = GetUrlString(getDataUrl + UserList[id].uid);
             // With no reply text, offline sample loadout JSON is parsed instead.
-            if (url == null)
+            if (string.IsNullOrEmpty(url))
             {
                 Debug.Log("网络延迟高，没有获取到数据");
                 url = "{\"status\":1,\"data\":{\"roleList\":\"0_1_0_-1_-1_-1,1_1_0_-1_-1_-1,2_1_0_-1_-1_-1,4_1_0_-1_-1_-1\",\"weaponList\":{\"weapon\":\"0_0_0,1_0_0,2_0_0,3_0_0,4_0_0\",\"hat\":\"\",\"clothes\":\"\",\"shoes\":\"\"},\"goodsList\":\"0_51000,1_500,4_0,5_10,6_10,7_10,8_10,9_10,28_2,72_0,73_0,102_0,103_0,104_0\",\"other\":{\"hollows\":\"0_1\",\"stoneAttr\":\"0_1_2_3_4_5_6_7_8_9,1_1_2_3_4_5_6_7_8_9,2_1_2_3_4_5_6_7_8_9,3_1_2_3_4_5_6_7_8_9,4_1_2_3_4_5_6_7_8_9\"}}}";
@@ -423,20 +423,20 @@ public class PVPDataManager : MonoBehaviour
                 UserList[userId].soulStone = new SoulStone[stoneString.Length];
                 for (int i = 0; i < stoneString.Length; i++)
                 {
-                    // Each stone entry needs at least nine parts, read in order as attack, crit,
-                    // critDamage, hp, def, dodge, hp5s, mp5s and blood. Any extra parts are
-                    // ignored.
+                    // Each stone entry is the role index followed by nine parts, read in order as
+                    // attack, crit, critDamage, hp, def, dodge, hp5s, mp5s and blood. Any extra
+                    // parts are ignored.
                     int[] stoneInt = AnalysisString(stoneString[i]);
                     UserList[userId].soulStone[i] = new SoulStone();
-                    UserList[userId].soulStone[i].attack = stoneInt[0];
-                    UserList[userId].soulStone[i].crit = stoneInt[1];
-                    UserList[userId].soulStone[i].critDamage = stoneInt[2];
-                    UserList[userId].soulStone[i].hp = stoneInt[3];
-                    UserList[userId].soulStone[i].def = stoneInt[4];
-                    UserList[userId].soulStone[i].dodge = stoneInt[5];
-                    UserList[userId].soulStone[i].hp5s = stoneInt[6];
-                    UserList[userId].soulStone[i].mp5s = stoneInt[7];
-                    UserList[userId].soulStone[i].blood = stoneInt[8];
+                    UserList[userId].soulStone[i].attack = stoneInt[1];
+                    UserList[userId].soulStone[i].crit = stoneInt[2];
+                    UserList[userId].soulStone[i].critDamage = stoneInt[3];
+                    UserList[userId].soulStone[i].hp = stoneInt[4];
+                    UserList[userId].soulStone[i].def = stoneInt[5];
+                    UserList[userId].soulStone[i].dodge = stoneInt[6];
+                    UserList[userId].soulStone[i].hp5s = stoneInt[7];
+                    UserList[userId].soulStone[i].mp5s = stoneInt[8];
+                    UserList[userId].soulStone[i].blood = stoneInt[9];
                 }
             }
             else
@@ -987,13 +987,15 @@ public class PVPDataManager : MonoBehaviour
 
     public string GetUrlString(string url)
     {
-        // Blocks the calling thread in a spin loop until the request completes, so the frame does
-        // not advance meanwhile. The WWW object stays in the field.
+        // Blocks the calling thread in a spin loop until the request completes or 3 seconds pass,
+        // as StandardTime does, so the frame does not advance meanwhile. The WWW object stays in
+        // the field, and a request not done gives no text.
         www = new WWW(url);
+        float startTime = Time.realtimeSinceStartup;
         do
         {
 
-        } while (!www.isDone);
+        } while (!www.isDone && Time.realtimeSinceStartup - startTime <= 3f);
         return www.text;
     }
     #endregion

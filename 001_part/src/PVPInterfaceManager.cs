@@ -88,6 +88,7 @@ public class PVPInterfaceManager : MonoBehaviour
 	}
 	void OnDisable()
 	{
+		Entering = false;
 		SelectToPlayRolePanel.SetActive(false);
 		RankPanel.SetActive(false);
 		MainUI.self.Top_downFace.SetActive(true);
@@ -305,6 +306,12 @@ public class PVPInterfaceManager : MonoBehaviour
 	void UpdateChallengeAward()
 	{
 		int ChallengeTimes = PVPDataManager.Instances.QueryChallengeTimes();
+		// All bars go off first, so a lower count after a daily reset leaves none lit.
+		for (int i = 0; i < 4; i++)
+		{
+			ProgressBra[i].SetActive(false);
+			HighLight[i].SetActive(false);
+		}
 		// The loop body runs once, because every branch sets i to 4. Attempt counts map to bars as
 		// follows: 0-1 light 1 bar, 2-3 light 2, 4-5 light 3, and anything else lights all 4.
 		for (int i = 0; i < 4; )
@@ -458,11 +465,10 @@ public class PVPInterfaceManager : MonoBehaviour
 	//挑战按钮被点击　
 	public void Challenge(int id)
 	{
-		// A tap while the flag is set only clears the flag. The following tap then runs the full
-		// check.
+		// A tap while the flag is set does nothing until the fight is entered, a check refuses
+		// or the screen closes.
 		if (Entering)
 		{
-			Entering = false;
 			return;
 		}
 		Entering = true;
@@ -491,18 +497,13 @@ public class PVPInterfaceManager : MonoBehaviour
 		}
 		/////////更新当天标准时间
 		StandardTime.Instances.UpdateStandardTime();
-		float timeflow = Time.realtimeSinceStartup;
-		// Spins on the main thread for up to 3 seconds of real time while waiting for the time
-		// fetch.
-		while (!StandardTime.GetTimeSuccess)
+		// UpdateStandardTime waits for the fetch itself, so it has succeeded or failed by now.
+		if (!StandardTime.GetTimeSuccess)
 		{
-			if (Time.realtimeSinceStartup - timeflow > 3)
-			{
-				Debug.Log("连接网络超时，请重新尝试！");
-				TipsWindow.Instances.CreatTips("连接网络超时，请重新尝试！");
-				Entering = false;
-				return;
-			}
+			Debug.Log("连接网络超时，请重新尝试！");
+			TipsWindow.Instances.CreatTips("连接网络超时，请重新尝试！");
+			Entering = false;
+			return;
 		}
 		// The fetched date must equal the device's date in yyyyMMdd form.
 		if (StandardTime.time != System.DateTime.Today.ToString("yyyyMMdd"))

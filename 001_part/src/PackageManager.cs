@@ -41,8 +41,10 @@ public class PackageManager : MonoBehaviour
             SnowManager.getInstance().IsLocked.SetActive(true);
             SnowManager.getInstance().UnLocked.SetActive(true);
         }
-        // Redraws every slot from PackageList on each open.
+        // Redraws every slot from PackageList on each open. That hides every frame, so Update
+        // shows the selected one and its description again on the next frame.
         ArrangePackage();
+        SnowDataManager.ShowChoose = true;
     }
 
     // Use this for initialization
@@ -344,7 +346,13 @@ public class PackageManager : MonoBehaviour
                 //重新定义选择框位置和显示
                 ShowInformation(PackageID);
                 package[PackageID].IsChosen.gameObject.SetActive(true);
-                if (!SnowDataManager.PackageList[PackageID].isLocked)
+                // In the socketing screen, lock state is not shown; only Equip.
+                if (SnowManager.inAddGemScene)
+                {
+                    SnowManager.getInstance().IsLocked.gameObject.SetActive(false);
+                    SnowManager.getInstance().UnLocked.gameObject.SetActive(false);
+                }
+                else if (!SnowDataManager.PackageList[PackageID].isLocked)
                 {
                     SnowManager.getInstance().IsLocked.gameObject.SetActive(true);
                     SnowManager.getInstance().UnLocked.gameObject.SetActive(false);

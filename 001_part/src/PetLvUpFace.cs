@@ -43,6 +43,8 @@ public class PetLvUpFace : MonoBehaviour
 
 		}
 
+		// The bar shows the progress towards the next level; a level-up below fills it first.
+		ExpValue.value = (float)Exp / (float)(pet.exp + lv * pet.addexp);
 		// Cost of the next level = exp + lv * addexp. For example, 500 + 2*1000 = 2500 at level 2.
 		// A large feed can pass several levels. Leftover exp is dropped at max level.
 		while (Exp >= pet.exp + lv * pet.addexp && lv < pet.maxlevel)
@@ -80,6 +82,9 @@ public class PetLvUpFace : MonoBehaviour
 	}
 	public void ButtLvUp()
 	{
+		// At max level no food is spent.
+		if (lv >= pet.maxlevel)
+			return;
 		if (petfood >= need)
 		{
 			petfood -= need;

@@ -14,7 +14,7 @@ public class RolesManager : MonoBehaviour {
 	/// <summary>
 	/// instances计数器
 	/// </summary>
-	int instances = 0;
+	static int instances = 0;
 
 	public static List<int> MyPVPRoleList;	//角色列表中可使用奥特曼的ID值
 	public static List<roleInfo_> MyPVPRoleInfo;	//角色列表中可使用奥特曼的ID值

@@ -16,15 +16,15 @@ public class SceneTransparent : MonoBehaviour {
 		// transparent swap below is checked every frame.
 		if (Tool.FrameCount % 30 == 0 &&!PlayerManager.playmanager.curPlay.hideobj) {
 
-			if(mesh.material!=normal){
-				mesh.material=normal;
+			if(mesh.sharedMaterial!=normal){
+				mesh.sharedMaterial=normal;
 			}
 
 	
 		}
 
-		if (PlayerManager.playmanager.curPlay.mesh &&PlayerManager.playmanager.curPlay.mesh == mesh && mesh.material!=transparent) {
-			mesh.material=transparent;
+		if (PlayerManager.playmanager.curPlay.mesh &&PlayerManager.playmanager.curPlay.mesh == mesh && mesh.sharedMaterial!=transparent) {
+			mesh.sharedMaterial=transparent;
 		}
 
 	}

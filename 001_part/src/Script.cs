@@ -181,7 +181,7 @@ public class DeadGiftBoxDataManager : MonoBehaviour
         string[] str1 = args.Split('_');
 
         probability = int.Parse(str1[0]);
-        clickTimes = float.Parse(str1[1]);
+        clickTimes = float.Parse(str1[1], System.Globalization.CultureInfo.InvariantCulture);
         showTimes = int.Parse(str1[2]);
     }
 }

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Uploads the player's own arena team and its equipment through AldeniaManager.gameArchive, in
 /// the form the arena's getPvpUserData answers: roleList "hero_level_weapon_hat_clothes_shoes",
 /// the weapon, hat, clothes and shoes lists "hero_id_level", the armament pieces "id_level" and
-/// each hero's gem bonuses.
+/// each hero's gem bonuses, "hero_" and then the nine stats.
 /// </summary>
 public class SendPlayerData : MonoBehaviour
 {
@@ -65,7 +65,7 @@ public class SendPlayerData : MonoBehaviour
         for (int i = 0; i < SnowDataManager.AbilityIncreased.Length; i++)
         {
             SoulStone s = SnowDataManager.AbilityIncreased[i] ?? new SoulStone();
-            stones.Add(s.attack + "_" + s.crit + "_" + s.critDamage + "_" + s.hp + "_" + s.def + "_" + s.dodge + "_" + s.hp5s + "_" + s.mp5s + "_" + s.blood);
+            stones.Add(i + "_" + s.attack + "_" + s.crit + "_" + s.critDamage + "_" + s.hp + "_" + s.def + "_" + s.dodge + "_" + s.hp5s + "_" + s.mp5s + "_" + s.blood);
         }
         List<string> hollows = new List<string>();
         for (int i = 0; i < Loading.equipment.Length; i++)

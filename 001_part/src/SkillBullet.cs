@@ -148,13 +148,13 @@ public class SkillBullet : MonoBehaviour {
 			else
 			{
 				// Any other collider counts as an explosion: every enemy within boomR takes
-				// damage, pushed away from the collider that was hit rather than from the enemy.
+				// damage, pushed away from the blast, with the effect on that enemy.
 				for(int i = 0; i < Data.Self._Enemys.Count; i++)
 				{
 					if(Vector3.Distance(Data.Self._Enemys[i].ThisTF.position,transform.position) < boomR)
 					{
-						Data.Self._Enemys[i].SetReceiveAttack(damage,(other.transform.position - transform.position).normalized * force,enemyHurtType);
-						UIManager.Self.pool.Spawn(effect,other.transform.position + Vector3.up,Quaternion.identity);
+						Data.Self._Enemys[i].SetReceiveAttack(damage,(Data.Self._Enemys[i].ThisTF.position - transform.position).normalized * force,enemyHurtType);
+						UIManager.Self.pool.Spawn(effect,Data.Self._Enemys[i].ThisTF.position + Vector3.up,Quaternion.identity);
 					}
 				}
 				if(trgDisappear)

@@ -72,7 +72,9 @@ public class SnowDataManager : MonoBehaviour
             AbilityIncreased[j] = new SoulStone();
 
         // Saved ids are 1-based; an id of 0 or above 27 throws here. Only the id, exp and lock are
-        // restored, and other stats come fresh from the definition.
+        // restored, and other stats come fresh from the definition. The list is static, so it is
+        // emptied first when the scene is loaded again.
+        PackageList.Clear();
         for (int i = 1; i <= PlayerPrefs.GetInt("PackageListCount"); i++)
         {
             PackageList.Add(CopyBlessGood(BlessGoods[PlayerPrefs.GetInt("zhufu_ID" + i) - 1]));
@@ -194,28 +196,29 @@ public class SnowDataManager : MonoBehaviour
     //宝石升级后对灵魂宝石装备时属性的影响
     public static void SoulStoneAbility(BlessData obj)
     {
-        // Only applies when the last setLevel call changed the level. The bonus is added to the
-        // current value, so a repeated call stacks it again.
+        // Only applies when the last setLevel call changed the level. The bonus for the new level
+        // is added to the gem's base value from BlessGoods, so earlier levels are not counted again.
         if (SnowDataManager.IsStoneLvUp == true)
         {
+            BlessData bd = BlessGoods[obj.id - 1];
             if (obj.attack != 0)
-                obj.attack = obj.attack + obj.lvup * (obj.SoulStoneLv - 1);
+                obj.attack = bd.attack + obj.lvup * (obj.SoulStoneLv - 1);
             else if (obj.crit != 0)
-                obj.crit = obj.crit + obj.lvup * (obj.SoulStoneLv - 1);
+                obj.crit = bd.crit + obj.lvup * (obj.SoulStoneLv - 1);
             else if (obj.hit != 0)
-                obj.hit = obj.hit + obj.lvup * (obj.SoulStoneLv - 1);
+                obj.hit = bd.hit + obj.lvup * (obj.SoulStoneLv - 1);
             else if (obj.hp != 0)
-                obj.hp = obj.hp + obj.lvup * (obj.SoulStoneLv - 1);
+                obj.hp = bd.hp + obj.lvup * (obj.SoulStoneLv - 1);
             else if (obj.def != 0)
-                obj.def = obj.def + obj.lvup * (obj.SoulStoneLv - 1);
+                obj.def = bd.def + obj.lvup * (obj.SoulStoneLv - 1);
             else if (obj.dodge != 0)
-                obj.dodge = obj.dodge + obj.lvup * (obj.SoulStoneLv - 1);
+                obj.dodge = bd.dodge + obj.lvup * (obj.SoulStoneLv - 1);
             else if (obj.hp5s != 0)
-                obj.hp5s = obj.hp5s + obj.lvup * (obj.SoulStoneLv - 1);
+                obj.hp5s = bd.hp5s + obj.lvup * (obj.SoulStoneLv - 1);
             else if (obj.mp5s != 0)
-                obj.mp5s = obj.mp5s + obj.lvup * (obj.SoulStoneLv - 1);
+                obj.mp5s = bd.mp5s + obj.lvup * (obj.SoulStoneLv - 1);
             else if (obj.blood != 0)
-                obj.blood = obj.blood + obj.lvup * (obj.SoulStoneLv - 1);
+                obj.blood = bd.blood + obj.lvup * (obj.SoulStoneLv - 1);
             else
                 return;
         }

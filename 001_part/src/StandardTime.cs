@@ -30,7 +30,7 @@ public class StandardTime : MonoBehaviour
 	public string GetStandardTime()
 	{
 		// Falls back to the device date as yyyyMMdd when no web time was fetched.
-		if (time == string.Empty)
+		if (string.IsNullOrEmpty(time))
 		{
 			time = System.DateTime.Now.ToString("yyyyMMdd");
 		}

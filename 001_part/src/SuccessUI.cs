@@ -272,7 +272,8 @@ public class SuccessUI : MonoBehaviour {
             StopCoroutine("stars");
             top.DOLocalMoveY(247, 0.5f);
             below.DOLocalMoveY(-14, 0.5f).OnComplete(() => {
-                if (PlayerPrefs.GetInt("PlayTimes") == 0) {
+                // OnEnable has already moved a first clear's count from 0 to 1.
+                if (PlayerPrefs.GetInt("PlayTimes") == 1) {
                     Teach.num = 2;
                     UIManager.Self.Teach.SetActive(true);
                 }

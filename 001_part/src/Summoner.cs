@@ -210,6 +210,8 @@ public class Summoner : MonoBehaviour {
 			anima.SetInteger ("attack", -1);
 			summonerState = SummonerState.idle;
 			anima.SetBool ("idle", true);
+			// A clip cut off by the target's death must not keep the next target's first hit back.
+			attacked = false;
 			return;
 		}
 			
@@ -233,7 +235,7 @@ public class Summoner : MonoBehaviour {
 
 					for (int i = 0; i < Data.Self._Enemys.Count; i++) {
 						Enemy enemy = Data.Self._Enemys [i];
-						if(Vector3.Distance(ThisTF.position,enemy.ThisTF.position) < Attacks[curAttack].Distance)
+						if(!enemy.IsDead && enemy.gameObject.activeSelf && Vector3.Distance(ThisTF.position,enemy.ThisTF.position) < Attacks[curAttack].Distance)
 						{
 							Vector3 direction = enemy.ThisTF.position - ThisTF.position;
 							direction.y = 0;

@@ -44,7 +44,7 @@ public class TopInterface : MonoBehaviour
             if (self == null)
             {
 
-                self = new TopInterface();
+                self = FindObjectOfType(typeof(TopInterface)) as TopInterface;
 
             }
 

@@ -456,7 +456,6 @@ public class UIManager : MonoBehaviour
         leaveBt.SetActive(false);
         Self.Fightui.SetActive(false);
         PlayerPrefs.SetInt("isFirst", 1);
-        Self.animatests[4].SetActive(true);
 
         AudioManager.self.Bgm.Stop();
         AudioManager.self.Bgm.clip = AudioManager.self.UIBGM;
@@ -465,6 +464,7 @@ public class UIManager : MonoBehaviour
         {
             animatests[i].SetActive(false);
         }
+        Self.animatests[4].SetActive(true);
 
         for (int i = 0; i < Self.pool._Targets.Length; i++)
         {

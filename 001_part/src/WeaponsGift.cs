@@ -11,7 +11,7 @@ public class WeaponsGift : MonoBehaviour {
 		get{
 			if(self==null)
 			{
-				self=new WeaponsGift();
+				self=FindObjectOfType(typeof(WeaponsGift)) as WeaponsGift;
 			}
 			return self;
 		}

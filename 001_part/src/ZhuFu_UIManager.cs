@@ -291,12 +291,15 @@ public class ZhuFu_UIManager : MonoBehaviour {
     private void BlessMethod(int i)
     {
         // Order matters. The free count is spent first, so the next-button step shows the free or
-        // priced labels according to the count after this draw.
+        // priced labels according to the count after this draw. A pending diamond draw is used by
+        // both the draw and the next-button step, and cleared after them.
         FreeTimes(i);
 
         TheStoneColorCreated(i);
 
         IsNextButtonOpen(i);
+
+        IsMoney = false;
     }
 
     /// <summary>
@@ -395,7 +398,6 @@ public class ZhuFu_UIManager : MonoBehaviour {
                         var rand = UnityEngine.Random.Range(11, 18);
                         SnowDataManager.PackageList.Add(SnowDataManager.CopyBlessGood(SnowDataManager.BlessGoods[rand]));
                     }
-                    IsMoney = false;
                 }
                 else if (probability < 40)
                 {
@@ -575,7 +577,7 @@ public class ZhuFu_UIManager : MonoBehaviour {
                     if (TodayFreeTimes > 0)
                     {
                         ShowFree[i].SetActive(false);
-                        ShowFree[i + 1].SetActive(true);
+                        ShowFree[i - 1].SetActive(true);
                     }
                     else
                     {
@@ -682,31 +684,31 @@ public class ZhuFu_UIManager : MonoBehaviour {
             TipsWindow.Instances.CreatTips("背包空间不足！");
         }
         // Draws until the bag is full. On each pass it picks the lowest active button the player
-        // can afford, which requires gold strictly above the price. Free uses are spent first,
-        // through FreeTimes. The loop also stops when no active button is affordable.
+        // can afford: a free use left, or gold strictly above the price. Free uses are spent
+        // first, through FreeTimes. The loop also stops when no active button is affordable.
         while (SnowDataManager.PackageList.Count < PackageManager.PackageCapacity)
         {
-            if (BlessButton[0].interactable && GoodsManager.Gold > BlessPrice[0])
+            if (BlessButton[0].interactable && (TodayFreeTimes > 0 || GoodsManager.Gold > BlessPrice[0]))
             {
                 pay += BlessPrice[0];
                 BlessMethod(0);
             }
-            else if (BlessButton[1].interactable && GoodsManager.Gold > BlessPrice[1])
+            else if (BlessButton[1].interactable && (TodayFreeTimes > 0 || GoodsManager.Gold > BlessPrice[1]))
             {
                 pay += BlessPrice[1];
                 BlessMethod(1);
             }
-            else if (BlessButton[2].interactable && GoodsManager.Gold > BlessPrice[2])
+            else if (BlessButton[2].interactable && (TodayFreeTimes > 0 || GoodsManager.Gold > BlessPrice[2]))
             {
                 pay += BlessPrice[2];
                 BlessMethod(2);
             }
-            else if (BlessButton[3].interactable && GoodsManager.Gold > BlessPrice[3])
+            else if (BlessButton[3].interactable && (TodayFreeTimes > 0 || GoodsManager.Gold > BlessPrice[3]))
             {
                 pay += BlessPrice[3];
                 BlessMethod(3);
             }
-            else if (BlessButton[4].interactable && GoodsManager.Gold > BlessPrice[4])
+            else if (BlessButton[4].interactable && (TodayFreeTimes > 0 || GoodsManager.Gold > BlessPrice[4]))
             {
                 pay += BlessPrice[4];
                 BlessMethod(4);

@@ -30,6 +30,7 @@ namespace UnityEngine
             get { if (mat == null) mat = new Material(); return mat; }
             set { mat = value; }
         }
+        public Material sharedMaterial { get { return mat; } set { mat = value; } }
         public int sortingLayerID { get; set; }
         public int sortingOrder { get; set; }
     }

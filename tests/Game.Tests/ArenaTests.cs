@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -16,8 +17,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("UNITY_WWW_HOST", "http://127.0.0.1:8191");
         }
 
-        /// <summary>A first entry: avatar 3, nickname Hero, the first hero in the team.</summary>
-        protected void EnterArena()
+        /// <summary>A first entry: avatar 3, nickname Hero, the first heroes in the team.</summary>
+        protected void EnterArena(int heroes = 1)
         {
             if (web == null) StartWeb();
             OpenMenu();
@@ -26,7 +27,7 @@ namespace Game.Tests
             Type("input NickName Hero");
             Type("PvPFirstEnterSet.BtnSureNickName");
             Engine.RunSeconds(0.2f);
-            Type("PvPFirstEnterSet.BtnSelectRole 0");
+            for (int i = 0; i < heroes; i++) Type("PvPFirstEnterSet.BtnSelectRole " + i);
             Type("PvPFirstEnterSet.BtnExitSelectRolePanel");
             Engine.RunSeconds(0.2f);
         }
@@ -109,6 +110,55 @@ namespace Game.Tests
             Assert.Equal(13, PVPDataManager.myRank);
             Assert.Equal("11-9999", PVPInterfaceManager.Instances.Ranking.text);
             Assert.Equal("雷霆", PVPInterfaceManager.Instances.rankList[0].Name.text);
+        }
+
+        [Fact]
+        public void A_team_of_three_is_read_with_its_stones_and_the_challenge_is_won_when_all_three_fall()
+        {
+            StartWeb();
+            PlayerPrefs.SetString("isVip", "true");
+            foreach (string hero in new[] { "迪迦", "泰罗", "赛罗" })
+            {
+                PlayerPrefs.SetInt(hero + "level", 60);
+                PlayerPrefs.SetString(hero + "isBuy", "True");
+            }
+            EnterArena(3);
+            int rival = System.Array.FindIndex(PVPDataManager.Instances.UserList, u => u.nickname == "天启");
+            Type("PVPInterfaceManager.Challenge " + rival);
+            Engine.RunSeconds(1);
+            Assert.Equal(3, PVPDataManager.roleInfo.Length);
+            // Each stone entry is the hero's index and then its nine stats, attack first.
+            Assert.Equal(30, PVPDataManager.roleInfo[0].soulStone.attack);
+            Assert.Equal(0, PVPDataManager.roleInfo[0].soulStone.crit);
+            Engine.RunSeconds(4);
+            // The rival's heroes are struck down one by one; the fallen one's portrait is marked.
+            for (int i = 0; i < 60 && !UIManager.Self.PVPSuccessPanel.activeSelf; i++)
+            {
+                foreach (Enemy e in Data.Self._Enemys.ToArray()) e.SetReceiveAttack(1000000, Vector3.zero, EnemyHurtType.normalHurt);
+                Engine.RunSeconds(1);
+                // Slot 0 is marked only once it holds the first hero to fall.
+                if (FightUI.fighUI.PVPEnemyDead[0].activeSelf)
+                    Assert.Same(FightUI.fighUI.HeadImg[PVPDataManager.roleInfo[0].id], FightUI.fighUI.PVPEnemyRoleImage[0].sprite);
+            }
+            Assert.True(UIManager.Self.PVPSuccessPanel.activeSelf);
+        }
+
+        [Fact]
+        public void A_challenge_is_refused_at_once_without_the_time_page_and_taps_while_entering_enter_once()
+        {
+            EnterArena();
+            Environment.SetEnvironmentVariable("UNITY_WWW_HOST", "http://127.0.0.1:8199");
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            Type("PVPInterfaceManager.Challenge 0");
+            Assert.True(clock.Elapsed.TotalSeconds < 3, "the game froze " + clock.Elapsed);
+            Assert.Contains("获取时间失败，请重新尝试！", Screen());
+            Assert.Equal(5, PlayerPrefs.GetInt("PVPChallengeNum"));
+
+            Environment.SetEnvironmentVariable("UNITY_WWW_HOST", "http://127.0.0.1:8191");
+            for (int i = 0; i < 3; i++) PVPInterfaceManager.Instances.Challenge(0);
+            Engine.RunSeconds(1);
+            Assert.Equal("PVP", Application.loadedLevelName);
+            Assert.Equal(4, PlayerPrefs.GetInt("PVPChallengeNum"));
         }
 
         [Fact]

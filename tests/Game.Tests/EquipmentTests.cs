@@ -95,6 +95,25 @@ namespace Game.Tests
             Assert.Equal(1, Loading.ReadLevel(Loading.pet[0].name));
             Assert.Equal(8, PlayerPrefs.GetInt("PetFood"));
         }
+
+        [Fact]
+        public void The_level_up_panel_shows_the_pets_progress_and_spends_no_food_at_max_level()
+        {
+            OpenMenu();
+            PlayerPrefs.SetInt("PetFood", 1000);
+            PetData pet = Loading.pet[0];
+            Loading.SaveEXP(pet.name, pet.exp / 2);
+            Type("TopInterface.ButtLeft 6");
+            Type("PetInterface.LevelUp");
+            Assert.Equal(0.5, Active<PetLvUpFace>().ExpValue.value, 3);
+            Type("PetLvUpFace.Exit");
+
+            Loading.SaveLevel(pet.name, pet.maxlevel);
+            Type("PetInterface.LevelUp");
+            Type("PetLvUpFace.ButtLvUp");
+            Assert.Equal(1000, PlayerPrefs.GetInt("PetFood"));
+            Assert.Equal(pet.maxlevel, Loading.ReadLevel(pet.name));
+        }
     }
 
     public class GemTests : MenuTest
@@ -121,7 +140,13 @@ namespace Game.Tests
             Assert.True(gem >= 0);
             Type("TopInterface.ButtReturn");
             Type("AddGem.GrooveButton 0");
+            // The bag opens with slot 0 chosen and described; socketing offers Equip, not the locks.
+            PackageManager bagScreen = Active<PackageManager>();
+            Assert.True(bagScreen.package[0].IsChosen.gameObject.activeSelf);
+            Assert.StartsWith(SnowDataManager.PackageList[0].name + "\n", bagScreen.describe.text);
             Type("PackageManager.PackageButton " + gem);
+            Assert.True(SnowManager.getInstance().Equip.activeSelf);
+            Assert.False(SnowManager.getInstance().IsLocked.activeSelf || SnowManager.getInstance().UnLocked.activeSelf);
             Type("PackageManager.EquipButton");
             Assert.NotNull(SnowDataManager.ATM_List[0][0]);
             Assert.True(RolesManager.Instances.CalculateRolePower(0) > power);
@@ -139,6 +164,9 @@ namespace Game.Tests
         public void A_one_key_bless_short_of_gold_leaves_the_bag_empty()
         {
             OpenMenu(gold: 500);
+            // Today's free draws are used up.
+            PlayerPrefs.SetInt("TodayOfYear", System.DateTime.Today.DayOfYear);
+            PlayerPrefs.SetInt("TodayFreeTimes", 0);
             Type("TopInterface.ButtLeft 2");
             Type("AddGem.BlessButton");
             string printed = Printed(() => { Type("ZhuFu_UIManager.YiJianZhuFu"); Engine.RunSeconds(1); });
@@ -146,6 +174,45 @@ namespace Game.Tests
             Assert.Contains("您的金币不足！", Screen());
             Assert.Empty(SnowDataManager.PackageList);
             Assert.Equal(500, GoodsManager.Gold);
+        }
+
+        [Fact]
+        public void A_diamond_bless_draws_from_the_fourth_tier_and_opens_the_fifth_at_its_own_rate()
+        {
+            OpenMenu(gold: 100000);
+            // Past the first draws' fixed rates: the diamond draw always opens the fifth tier, a
+            // plain fourth-tier draw never does.
+            PlayerPrefs.SetInt("UsedTimes", 3);
+            Type("TopInterface.ButtLeft 2");
+            Type("AddGem.BlessButton");
+            ZhuFu_UIManager bless = Active<ZhuFu_UIManager>();
+            bless.MoneyProbablity = 100;
+            bless.probability[3] = 0;
+            Type("ZhuFu_UIManager.ZuanShiZhuFu");
+            Type("ZhuFu_UIManager.BlessControl 3");
+            Assert.InRange(SnowDataManager.PackageList[0].id, 7, 18);
+            Assert.True(bless.BlessButton[4].interactable);
+            Assert.False(bless.BlessButton[3].interactable);
+        }
+
+        [Fact]
+        public void A_one_key_merge_feeds_the_first_gem_and_each_level_adds_its_bonus_once()
+        {
+            OpenMenu();
+            Type("TopInterface.ButtLeft 2");
+            Type("AddGem.BlessButton");
+            // An orange gem fed purple ones, 20 exp each: 100 exp is level 2, 300 level 3.
+            BlessData orange = SnowDataManager.BlessGoods[6];
+            SnowDataManager.PackageList.Add(SnowDataManager.CopyBlessGood(orange));
+            foreach (int feed in new[] { 5, 10 })
+            {
+                for (int i = 0; i < feed; i++) SnowDataManager.PackageList.Add(SnowDataManager.CopyBlessGood(SnowDataManager.BlessGoods[3]));
+                Type("ZhuFu_UIManager.YiJianHeCheng");
+            }
+            BlessData gem = Assert.Single(SnowDataManager.PackageList);
+            Assert.Equal(300, gem.totalExp);
+            Assert.Equal(3, gem.SoulStoneLv);
+            Assert.Equal(orange.hp5s + 2 * orange.lvup, gem.hp5s);
         }
     }
 }

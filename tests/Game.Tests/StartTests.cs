@@ -79,6 +79,9 @@ namespace Game.Tests
             Type("DayGiftFace.ButtGet");
             Assert.Equal(diamonds + 50, GoodsManager.Diamond);
             Assert.Equal(DateTime.Today.DayOfYear, PlayerPrefs.GetInt("DayNum"));
+            // A second tap before the panel closes is refused.
+            Assert.Throws<ArgumentException>(() => Type("DayGiftFace.ButtGet"));
+            Assert.Equal(1, PlayerPrefs.GetInt("Received"));
 
             Engine.RunSeconds(3);
             MainUI.self.DayGiftFace.SetActive(true);
@@ -92,6 +95,13 @@ namespace Game.Tests
             Type("DayGiftFace.ButtGet");
             Assert.True(Loading.ReadisBuy("烈焰宽刃"));
             Assert.Equal(2, PlayerPrefs.GetInt("Received"));
+
+            // Once the six days are claimed, a later day offers nothing more.
+            Engine.RunSeconds(3);
+            PlayerPrefs.SetInt("Received", 6);
+            PlayerPrefs.SetInt("DayNum", DateTime.Today.AddDays(-1).DayOfYear);
+            MainUI.self.DayGiftFace.SetActive(true);
+            Assert.False(face.buttGet.activeSelf);
         }
     }
 }
