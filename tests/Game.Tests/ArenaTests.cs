@@ -115,8 +115,6 @@ namespace Game.Tests
         [Fact]
         public void A_team_of_three_is_read_with_its_stones_and_the_challenge_is_won_when_all_three_fall()
         {
-            StartWeb();
-            PlayerPrefs.SetString("isVip", "true");
             foreach (string hero in new[] { "迪迦", "泰罗", "赛罗" })
             {
                 PlayerPrefs.SetInt(hero + "level", 60);
