@@ -1901,7 +1901,7 @@ public class Enemy : MonoBehaviour
 							if (Vector3.Angle (ThisTF.forward, v) < _Attacks [CurAttackI].Angle) {
 							//玩家受到伤害和力度函数
 							if (critRate > Random.Range (0, 200)) {
-								PlayerManager.playmanager.curPlay.SetReceiveAttack (_Attacks [CurAttackI].dodamage.damgage * (2+CritDamage / 200), v.normalized * _Attacks [CurAttackI].dodamage.Force
+								PlayerManager.playmanager.curPlay.SetReceiveAttack (_Attacks [CurAttackI].dodamage.damgage * (2+CritDamage / 100), v.normalized * _Attacks [CurAttackI].dodamage.Force
 								, true);
                                 if (attackHprecover > Random.RandomRange(0, 100))
                                 {
@@ -1966,7 +1966,7 @@ public class Enemy : MonoBehaviour
 								//玩家受到伤害和力度函数
 								if(attackHprecover > Random.RandomRange(0,100))
 								{
-                                    AddHp((_Attacks[CurAttackI].dodamage.damgage * (2 + CritDamage / 100)) * 0.2f);
+                                    AddHp(_Attacks[CurAttackI].dodamage.damgage * 0.2f);
 
                                 }
 								PlayerManager.playmanager.curPlay.SetReceiveAttack (_Attacks [CurAttackI].dodamage.damgage, v.normalized * _Attacks [CurAttackI].dodamage.Force

@@ -951,6 +951,7 @@ public class FigureInterface : MonoBehaviour {
                 goto1.type = 2;
                 goto1.OriPage = "人物界面";
                 goto1.GoalPage = "在线红包按钮";
+                Logment.self.setPageGoto(goto1);
                 
                 // Random.Range on ints excludes its maximum, so the amounts fall in 1000..1499,
                 // 1500..1999 and 2000..2499.
@@ -1017,6 +1018,7 @@ public class FigureInterface : MonoBehaviour {
         goto1.type = 2;
         goto1.OriPage = "人物界面";
         goto1.GoalPage = "每日奖励按钮";
+        Logment.self.setPageGoto(goto1);
         MainUI.self.DayGiftFace.SetActive(true);
     }
 

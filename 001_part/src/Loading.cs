@@ -76,7 +76,7 @@ public class Loading : MonoBehaviour
         AutoOpenWindow = AldeniaManager.self.JudgeChannel_2();
         Xiaomi = false;
         UUC = false;
-        PlayerPrefs.SetString("isPlayMusic", "True");
+        PlayerPrefs.SetString("isPlayMusic", PlayerPrefs.GetString("isPlayMusic", "True"));
         // Rewrites the stored value, or 1000 when no gold is saved yet.
         PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold",1000));//刚开始金币为1000
         //从xml里读取数据

@@ -25,7 +25,7 @@ public class MoveAI : MonoBehaviour
             return;
         if (pause) return;//暂停
 
-        if (PlayerManager.playmanager.curPlay.pause)
+        if (PlayerManager.playmanager.curPlay && PlayerManager.playmanager.curPlay.pause)
             return;
         if (PlayerManager.playmanager.curPlay && (PlayerManager.playmanager.curPlay._StateEnum == Player.StateEnum.Win))
             return;

@@ -119,7 +119,7 @@ public class NpcWave : MonoBehaviour {
 		// guideCreate and guiderCreat.
 		if(  PlayerManager.playmanager.curPlay && PlayerManager.playmanager.curPlay._StateEnum== Player.StateEnum.Win)
 			return;
-		if(PlayerManager.playmanager.curPlay.cuttime>0)
+		if(PlayerManager.playmanager.curPlay && PlayerManager.playmanager.curPlay.cuttime>0)
 			return;
 		if (!Data.GameRun||!PlayerManager.playmanager.curPlay)return;
 		if(leveType==LevelType.Newerguide)return;

@@ -989,7 +989,8 @@ public class PVPDataManager : MonoBehaviour
     {
         // Blocks the calling thread in a spin loop until the request completes or 3 seconds pass,
         // as StandardTime does, so the frame does not advance meanwhile. The WWW object stays in
-        // the field, and a request not done gives no text.
+        // the field until the next request disposes it, and a request not done gives no text.
+        if (www != null) www.Dispose();
         www = new WWW(url);
         float startTime = Time.realtimeSinceStartup;
         do

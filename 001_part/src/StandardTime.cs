@@ -57,6 +57,7 @@ public class StandardTime : MonoBehaviour
 			if ((Time.realtimeSinceStartup - startTime) > 3f) 
 			{
 				TipsWindow.Instances.CreatTips("连接网络超时，请重新尝试！");
+				www.Dispose();
 				return;
 			}
 		}

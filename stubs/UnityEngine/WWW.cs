@@ -19,6 +19,7 @@ namespace UnityEngine
         /// <summary>Requests not yet answered.</summary>
         internal static int Pending { get { return pending; } }
         readonly Task task;
+        readonly System.Threading.CancellationTokenSource cancel = new System.Threading.CancellationTokenSource();
         byte[] data;
         string failure;
 
@@ -52,7 +53,7 @@ namespace UnityEngine
         {
             try
             {
-                using (HttpResponseMessage r = await client.GetAsync(address).ConfigureAwait(false))
+                using (HttpResponseMessage r = await client.GetAsync(address, cancel.Token).ConfigureAwait(false))
                 {
                     byte[] body = await r.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                     if (r.IsSuccessStatusCode) data = body;
@@ -82,7 +83,8 @@ namespace UnityEngine
         }
         public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
         public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
-        public void Dispose() { }
+        /// <summary>Stops a request still running.</summary>
+        public void Dispose() { cancel.Cancel(); }
     }
 
     /// <summary>A bundle here is a text file naming its assets, one a line; each loads as a blank object.</summary>
