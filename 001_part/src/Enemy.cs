@@ -2743,27 +2743,23 @@ public class Enemy : MonoBehaviour
 		// markers.
 		if (CameraFollow.follow.limitarrange) 
 		{
-			Vector3 position = ThisTF.position;
-            if (position.x > CameraFollow.follow.right.transform.position.x)
+            if (ThisTF.position.x > CameraFollow.follow.right.transform.position.x)
 			{
 				ThisTF.position = new Vector3(CameraFollow.follow.right.transform.position.x,ThisTF.position.y,ThisTF.position.z);
 			}else 
 			{
-                Vector3 position_2 = ThisTF.position;
-                if (position_2.x < CameraFollow.follow.left.transform.position.x)
+                if (ThisTF.position.x < CameraFollow.follow.left.transform.position.x)
 				{
 					ThisTF.position = new Vector3(CameraFollow.follow.left.transform.position.x,ThisTF.position.y,ThisTF.position.z);
 				}
 			}
 			{
-                Vector3 position_3 = ThisTF.position;
-                if (position_3.z > CameraFollow.follow.front.transform.position.z)
+                if (ThisTF.position.z > CameraFollow.follow.front.transform.position.z)
 				{
 					ThisTF.position = new Vector3(ThisTF.position.x,ThisTF.position.y,CameraFollow.follow.front.transform.position.z);
 				}else 
 					{
-                    Vector3 position_4 = ThisTF.position;
-                    if (position_4.z < CameraFollow.follow.back.transform.position.z)
+                    if (ThisTF.position.z < CameraFollow.follow.back.transform.position.z)
 					{
 						ThisTF.position = new Vector3(ThisTF.position.x,ThisTF.position.y,CameraFollow.follow.back.transform.position.z);
 					}

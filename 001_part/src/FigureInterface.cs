@@ -752,7 +752,7 @@ public class FigureInterface : MonoBehaviour {
 		}
 		// The converted level and remaining experience are written back, so the next read starts
 		// from the normalized values.
-		RolesManager.Instances.SaveRoleExp(atm.name, (int)EXP);
+		RolesManager.Instances.SaveRoleExp(atm.name, EXP);
 		
 		RolesManager.Instances.UpgradeRole(atm.name, AtmLevel);
 

@@ -6,9 +6,9 @@ using UnityEngine;
 /// </summary>
 public class GameMessage : MonoBehaviour {
 	/// <summary>
-	/// Despite its name, this is the bytes-per-megabyte divisor: 1024*1024 = 1048576.
+	/// The bytes-per-megabyte divisor: 1024*1024 = 1048576.
 	/// </summary>
-	public const float m_KBSize = 1024.0f*1024.0f;
+	public const float m_MBSize = 1024.0f*1024.0f;
 	public float mWidth;
 	public float mHeights;
 	public float mHeight;
@@ -29,13 +29,13 @@ public class GameMessage : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		str4 = ((float)UnityEngine.Profiler.GetTotalAllocatedMemory()/m_KBSize)+" MB";
-		str6 = ((float)UnityEngine.Profiler.GetTotalReservedMemory() / m_KBSize)+" MB";
-		float m_useMemory = (float)((float)UnityEngine.Profiler.GetTotalAllocatedMemory()/m_KBSize); 	//使用了多少内存
-		float m_alloMemory = (float)((float)UnityEngine.Profiler.GetTotalReservedMemory() / m_KBSize); //申请了多少内存
-		float m_freeMemory = (float)((float)UnityEngine.Profiler.GetTotalUnusedReservedMemory() / m_KBSize);//空闲了多少内存
-		float mono_alloMemory = (float)((float)UnityEngine.Profiler.GetMonoHeapSize() / m_KBSize); 		//runtime分配内存大小
-		float mono_useMemory = (float)((float)UnityEngine.Profiler.GetMonoUsedSize() / m_KBSize); 	//runtime使用内存大小
+		str4 = ((float)UnityEngine.Profiler.GetTotalAllocatedMemory()/m_MBSize)+" MB";
+		str6 = ((float)UnityEngine.Profiler.GetTotalReservedMemory() / m_MBSize)+" MB";
+		float m_useMemory = (float)UnityEngine.Profiler.GetTotalAllocatedMemory()/m_MBSize; 	//使用了多少内存
+		float m_alloMemory = (float)UnityEngine.Profiler.GetTotalReservedMemory() / m_MBSize; //申请了多少内存
+		float m_freeMemory = (float)UnityEngine.Profiler.GetTotalUnusedReservedMemory() / m_MBSize;//空闲了多少内存
+		float mono_alloMemory = (float)UnityEngine.Profiler.GetMonoHeapSize() / m_MBSize; 		//runtime分配内存大小
+		float mono_useMemory = (float)UnityEngine.Profiler.GetMonoUsedSize() / m_MBSize; 	//runtime使用内存大小
 		
 		// Order is allocated | reserved | unused reserved | mono heap | mono used. A heap of
 		// 3,500,000 bytes shows as 3.

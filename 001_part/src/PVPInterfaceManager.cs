@@ -301,7 +301,7 @@ public class PVPInterfaceManager : MonoBehaviour
 		 int WinTimes = PVPDataManager.Instances.QueryChallengeWin();
 		// Target opponent power = wins * (int)(factor * power) + power. For example, 2 wins, a
 		// factor of 0.1 and power 1000 give 2*100+1000 = 1200.
-		PVPDataManager.Instances.GetUsersList(WinTimes, (int)(WinTimes * (int)(PVPDataManager.Instances.WinTimesAddPower * RolePower) + RolePower));
+		PVPDataManager.Instances.GetUsersList(WinTimes, WinTimes * (int)(PVPDataManager.Instances.WinTimesAddPower * RolePower) + RolePower);
 	}
 	void UpdateChallengeAward()
 	{
